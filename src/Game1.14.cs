@@ -431,13 +431,13 @@ namespace Ranger
 				{
                     // Alpha fades from 255 to 0 over the trail's life. When All_Color is black,
                     // the trail is drawn as a black silhouette.
-                    if (All_Color == Color.Black) spriteBatch.Draw(Trail[i].Image, Trail[i].Position, null, new Color(0, 0, 0, (byte)MathHelper.Lerp(0, 255, Trail[i].Life / Trail[i].Life_Max)), Trail[i].Rotation, new Vector2(Trail[i].Image.Width / 2, Trail[i].Image.Height / 2), 1f, SpriteEffects.None, 0);
+                    if (All_Color == Color.Black) spriteBatch.Draw(Trail[i].Image, Trail[i].Position, null, new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(0, 255, Trail[i].Life / Trail[i].Life_Max)), Trail[i].Rotation, new Vector2(Trail[i].Image.Width / 2, Trail[i].Image.Height / 2), 1f, SpriteEffects.None, 0);
                     else spriteBatch.Draw(Trail[i].Image, Trail[i].Position, null, new Color(Trail[i].Colour.R, Trail[i].Colour.G, Trail[i].Colour.B, (byte)MathHelper.Lerp(0, 255, Trail[i].Life / Trail[i].Life_Max)), Trail[i].Rotation, new Vector2(Trail[i].Image.Width / 2, Trail[i].Image.Height / 2), 1f, SpriteEffects.None, 0);
 				}
 				else if (Trail[i].Image == image_arrow_trail)
 				{
                     // Arrow trails are fainter and peak at alpha 64.
-                    if (All_Color == Color.Black) spriteBatch.Draw(Trail[i].Image, Trail[i].Position, null, new Color(0, 0, 0, (byte)MathHelper.Lerp(0, 64, Trail[i].Life / Trail[i].Life_Max)), Trail[i].Rotation, new Vector2(Trail[i].Image.Width / 2, Trail[i].Image.Height / 2), 1f, SpriteEffects.None, 0);
+                    if (All_Color == Color.Black) spriteBatch.Draw(Trail[i].Image, Trail[i].Position, null, new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(0, 64, Trail[i].Life / Trail[i].Life_Max)), Trail[i].Rotation, new Vector2(Trail[i].Image.Width / 2, Trail[i].Image.Height / 2), 1f, SpriteEffects.None, 0);
                     else spriteBatch.Draw(Trail[i].Image, Trail[i].Position, null, new Color(Trail[i].Colour.R, Trail[i].Colour.G, Trail[i].Colour.B, (byte)MathHelper.Lerp(0, 64, Trail[i].Life / Trail[i].Life_Max)), Trail[i].Rotation, new Vector2(Trail[i].Image.Width / 2, Trail[i].Image.Height / 2), 1f, SpriteEffects.None, 0);
 				}
 				else if (Trail[i].Image == image_chakram || Trail[i].Image == image_scythe)
@@ -520,7 +520,7 @@ namespace Ranger
 			{
 				// A full-screen white flash fades out over Flash_Max frames and is drawn once per
 				// bolt.
-				if (Lightning[i].Flash > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(255, 255, 255, (byte)MathHelper.Lerp(0, 255, Lightning[i].Flash / Lightning[i].Flash_Max)));
+				if (Lightning[i].Flash > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(0, 255, Lightning[i].Flash / Lightning[i].Flash_Max)));
 				// The bolt jitters ±2 px horizontally and rises from y 370 to 360 as Timer runs
 				// down.
 				spriteBatch.Draw(image_lightning, new Vector2(Lightning[i].X + MyMath.GetRandomInteger(-2, 2), MathHelper.Lerp(370, 360, Lightning[i].Timer / Lightning[i].Timer_Max)),

@@ -79,7 +79,7 @@ namespace Ranger
                 {
                     if (Powerup[p].Instant != instant.None)
                     {
-                        if (Powerup[p].Is_Hit) spriteBatch.Draw(image_power_instant[(int)Powerup[p].Instant], Powerup[p].Position, null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0F, 255F, Powerup[p].Speed / 27F)), MyMath.GetAngle(Powerup[p].Direction), new Vector2(image_power_instant[(int)Powerup[p].Instant].Width / 2, image_power_instant[(int)Powerup[p].Instant].Height / 2), 1F, 0, 0);
+                        if (Powerup[p].Is_Hit) spriteBatch.Draw(image_power_instant[(int)Powerup[p].Instant], Powerup[p].Position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(0F, 255F, Powerup[p].Speed / 27F)), MyMath.GetAngle(Powerup[p].Direction), new Vector2(image_power_instant[(int)Powerup[p].Instant].Width / 2, image_power_instant[(int)Powerup[p].Instant].Height / 2), 1F, 0, 0);
                         else spriteBatch.Draw(image_power_instant[(int)Powerup[p].Instant], Powerup[p].Position, null, Color.White, MathHelper.ToRadians(Elf.Angle), new Vector2(image_power_instant[(int)Powerup[p].Instant].Width / 2, image_power_instant[(int)Powerup[p].Instant].Height / 2), 1F, 0, 0);
 
                         if (Tutorial.Active && Tutorial.Stage == 3)
@@ -274,7 +274,7 @@ namespace Ranger
                     {
                         // Text alpha is 255 when Chain_X reaches Chain_Left and 0 when it is 100
                         // pixels to the right. For example, at 50 pixels the alpha is 127.
-                        spriteBatch.DrawString(Font_Large, "CHAIN X" + Elf.Chain.ToString(), new Vector2(Elf.Chain_X, 475), new Color(255, 255, 255, (byte)MathHelper.Lerp(255, 0, (Elf.Chain_X - Elf.Chain_Left) / 100)), 0, new Vector2(Font_Large.MeasureString("CHAIN X" + Elf.Chain.ToString()).X / 2, Font_Large.MeasureString("0").Y / 2), 1, 0, 0);
+                        spriteBatch.DrawString(Font_Large, "CHAIN X" + Elf.Chain.ToString(), new Vector2(Elf.Chain_X, 475), new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, (Elf.Chain_X - Elf.Chain_Left) / 100)), 0, new Vector2(Font_Large.MeasureString("CHAIN X" + Elf.Chain.ToString()).X / 2, Font_Large.MeasureString("0").Y / 2), 1, 0, 0);
                         spriteBatch.Draw(image_box, new Rectangle((int)(Elf.Chain_Left - 69 - 3), 487, 144, 16), Color.White);
                         spriteBatch.Draw(image_box, new Rectangle((int)(Elf.Chain_Left - 69 - 2), 488, 142, 14), Color.Black);
                         // The bar is 138 wide at full Chain_Time and shrinks to 0. If Chain_Time
@@ -347,7 +347,7 @@ namespace Ranger
                     // The settled current rank is drawn fully opaque. All other entries, and the
                     // current one while it is still scrolling, use the distance fade.
                     if (Elf.Rank_Y == Elf.Rank_Target_Y && r == Elf.Rank) spriteBatch.DrawString(Font_Large, ((rank)r).ToString(), new Vector2(Elf.Rank_Position.X, Elf.Rank_Y + (r * 25)), Color.White, 0, new Vector2(Font_Large.MeasureString(((rank)r).ToString()).X / 2, Font_Large.MeasureString("0").Y / 2), Elf.Rank_Scale, 0, 0);
-                    else spriteBatch.DrawString(Font_Large, ((rank)r).ToString(), new Vector2(Elf.Rank_Position.X, Elf.Rank_Y + (r * 25)), new Color(255, 255, 255, (byte)Elf.Rank_Fade), 0, new Vector2(Font_Large.MeasureString(((rank)r).ToString()).X / 2, Font_Large.MeasureString("0").Y / 2), Elf.Rank_Scale, 0, 0);
+                    else spriteBatch.DrawString(Font_Large, ((rank)r).ToString(), new Vector2(Elf.Rank_Position.X, Elf.Rank_Y + (r * 25)), new Color((byte)255, (byte)255, (byte)255, (byte)Elf.Rank_Fade), 0, new Vector2(Font_Large.MeasureString(((rank)r).ToString()).X / 2, Font_Large.MeasureString("0").Y / 2), Elf.Rank_Scale, 0, 0);
                 }
 
                 spriteBatch.Draw(image_rankfront, Elf.Rank_Position, null, Color.White, 0, new Vector2(image_rankfront.Width / 2, image_rankfront.Height / 2), 1, 0, 0);
@@ -359,7 +359,7 @@ namespace Ranger
             for (int s = 0; s < Star.Count; s++)
             {
                 #region Star/Blood...
-                if (Star[s].Type == particle.Star || Star[s].Type == particle.Blood)
+                if (Star[s].Type == particle.Flak || Star[s].Type == particle.Blood)
                 {
                     Star[s].Old_Position = Star[s].Position;
                     Star[s].Position += Star[s].Direction;
@@ -448,13 +448,13 @@ namespace Ranger
                     if (Star[s].Type != particle.Dragon_Fire)
                     {
                         // When All_Color is black, every particle is drawn as a black silhouette.
-                        if (All_Color == Color.Black) spriteBatch.Draw(Star[s].Image, Star[s].Position, null, new Color(0, 0, 0, (byte)MathHelper.Lerp(0, Star[s].Colour.A, Star[s].Life / Star[s].Life_Max)), MathHelper.ToRadians(Star[s].Rotation), new Vector2(Star[s].Image.Width / 2, Star[s].Image.Height / 2), MathHelper.Lerp(0F, Star[s].Scale, Star[s].Life / Star[s].Life_Max), 0, 0);
+                        if (All_Color == Color.Black) spriteBatch.Draw(Star[s].Image, Star[s].Position, null, new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(0, Star[s].Colour.A, Star[s].Life / Star[s].Life_Max)), MathHelper.ToRadians(Star[s].Rotation), new Vector2(Star[s].Image.Width / 2, Star[s].Image.Height / 2), MathHelper.Lerp(0F, Star[s].Scale, Star[s].Life / Star[s].Life_Max), 0, 0);
                         else
                         {
                             spriteBatch.Draw(Star[s].Image, Star[s].Position, null, new Color(Star[s].Colour.R, Star[s].Colour.G, Star[s].Colour.B, (byte)MathHelper.Lerp(0, Star[s].Colour.A, Star[s].Life / Star[s].Life_Max)), MathHelper.ToRadians(Star[s].Rotation), new Vector2(Star[s].Image.Width / 2, Star[s].Image.Height / 2), MathHelper.Lerp(0F, Star[s].Scale, Star[s].Life / Star[s].Life_Max), 0, 0);
 
                             if (Star[s].Type == particle.Firework)
-                                spriteBatch.Draw(Star[s].Image, Star[s].Position, null, new Color(255, 255, 255, (byte)MathHelper.Lerp(0, Star[s].Colour.A, Star[s].Life / Star[s].Life_Max)), MathHelper.ToRadians(Star[s].Rotation), new Vector2(Star[s].Image.Width / 2, Star[s].Image.Height / 2), MathHelper.Lerp(0F, Star[s].Scale, Star[s].Life / Star[s].Life_Max), 0, 0);
+                                spriteBatch.Draw(Star[s].Image, Star[s].Position, null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(0, Star[s].Colour.A, Star[s].Life / Star[s].Life_Max)), MathHelper.ToRadians(Star[s].Rotation), new Vector2(Star[s].Image.Width / 2, Star[s].Image.Height / 2), MathHelper.Lerp(0F, Star[s].Scale, Star[s].Life / Star[s].Life_Max), 0, 0);
                         }
                     }
                     else spriteBatch.Draw(Star[s].Image, Star[s].Position, null, new Color(Star[s].Colour.R, Star[s].Colour.G, Star[s].Colour.B, (byte)MathHelper.Lerp(0, Star[s].Colour.A, Star[s].Life / Star[s].Life_Max)), MathHelper.ToRadians(Star[s].Rotation), new Vector2(Star[s].Image.Width / 2, Star[s].Image.Height / 2), MathHelper.Lerp(0F, Star[s].Scale, Star[s].Life / Star[s].Life_Max), 0, 0);

@@ -10,7 +10,7 @@ namespace Ranger {
 		private void Spit_Draw(int e) {
 			for (int a = 0; a < Enemy[e].Spit.Count;a++) {
 				// Spit alpha and scale both shrink with the ratio Life / Life_Max.
-				if (All_Color == Color.Black) spriteBatch.Draw(Enemy[e].Spit[a].Image,Enemy[e].Spit[a].Position,null,new Color(0,0,0,(byte)MathHelper.Lerp(0,Enemy[e].Spit[a].Colour.A,(Enemy[e].Spit[a].Life / Enemy[e].Spit[a].Life_Max))),MathHelper.ToRadians(Enemy[e].Spit[a].Rotation),new Vector2(Enemy[e].Spit[a].Image.Width / 2,Enemy[e].Spit[a].Image.Height / 2),MathHelper.Lerp(0,Enemy[e].Spit[a].Scale,(Enemy[e].Spit[a].Life / Enemy[e].Spit[a].Life_Max)),SpriteEffects.None,0);
+				if (All_Color == Color.Black) spriteBatch.Draw(Enemy[e].Spit[a].Image,Enemy[e].Spit[a].Position,null,new Color((byte)0,(byte)0,(byte)0,(byte)MathHelper.Lerp(0,Enemy[e].Spit[a].Colour.A,(Enemy[e].Spit[a].Life / Enemy[e].Spit[a].Life_Max))),MathHelper.ToRadians(Enemy[e].Spit[a].Rotation),new Vector2(Enemy[e].Spit[a].Image.Width / 2,Enemy[e].Spit[a].Image.Height / 2),MathHelper.Lerp(0,Enemy[e].Spit[a].Scale,(Enemy[e].Spit[a].Life / Enemy[e].Spit[a].Life_Max)),SpriteEffects.None,0);
 				else {
 					spriteBatch.Draw(Enemy[e].Spit[a].Image,Enemy[e].Spit[a].Position,null,new Color(Enemy[e].Spit[a].Colour.R,Enemy[e].Spit[a].Colour.G,Enemy[e].Spit[a].Colour.B,(byte)MathHelper.Lerp(0,Enemy[e].Spit[a].Colour.A,(Enemy[e].Spit[a].Life / Enemy[e].Spit[a].Life_Max))),MathHelper.ToRadians(Enemy[e].Spit[a].Rotation),new Vector2(Enemy[e].Spit[a].Image.Width / 2,Enemy[e].Spit[a].Image.Height / 2),MathHelper.Lerp(0,Enemy[e].Spit[a].Scale,(Enemy[e].Spit[a].Life / Enemy[e].Spit[a].Life_Max)),SpriteEffects.None,0);
 					// Fireworks get a second, white layer drawn over the colored one, using the
@@ -57,7 +57,7 @@ namespace Ranger {
 					} else {
 						// A dying saw fades out as Life / Life_Max falls, while its scale grows
 						// from 1 toward 2.
-						if (All_Color == Color.Black) spriteBatch.Draw(image_saw,Saw[a].Position,null,new Color(0,0,0,(byte)MathHelper.Lerp(0,255,(Saw[a].Life / Saw[a].Life_Max))),MathHelper.ToRadians(Saw[a].Rotation),new Vector2(image_saw.Width / 2,image_saw.Height / 2),MathHelper.Lerp(2,1,(Saw[a].Life / Saw[a].Life_Max)),SpriteEffects.None,0);
+						if (All_Color == Color.Black) spriteBatch.Draw(image_saw,Saw[a].Position,null,new Color((byte)0,(byte)0,(byte)0,(byte)MathHelper.Lerp(0,255,(Saw[a].Life / Saw[a].Life_Max))),MathHelper.ToRadians(Saw[a].Rotation),new Vector2(image_saw.Width / 2,image_saw.Height / 2),MathHelper.Lerp(2,1,(Saw[a].Life / Saw[a].Life_Max)),SpriteEffects.None,0);
 						else spriteBatch.Draw(image_saw,Saw[a].Position,null,new Color((byte)255,(byte)255,(byte)255,(byte) MathHelper.Lerp(0,255,(Saw[a].Life / Saw[a].Life_Max))),MathHelper.ToRadians(Saw[a].Rotation),new Vector2(image_saw.Width / 2,image_saw.Height / 2),MathHelper.Lerp(2,1,(Saw[a].Life / Saw[a].Life_Max)),SpriteEffects.None,0);
 					}
 				} else {

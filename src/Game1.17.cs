@@ -375,29 +375,6 @@ namespace Ranger
 	/// </summary>
 	public partial class Game1 : Microsoft.Xna.Framework.Game
 	{
-		bool DataLoaded = false, Signed_In = false; // These variables represent special stages in the data loading routine.
-		StorageDevice storagedevice = null; // This holds data pertinent to (USB or HARD DRIVE) storage devices.
-		IAsyncResult iasyncresult = null; // This variable is used by storage (see LoadData routine).
-		FileStream filestream; // This variable is used by storage (see LoadData routine).
-		StorageContainer container; // This variable is used by storage (see LoadData routine).
-		bool StorageDeviceSelected = false; // This variable is used by storage (s   ee LoadData routine).
-		/// <summary>
-		/// A countdown; LoadData sets it to 30 after creating a new save file.
-		/// </summary>
-		int SaveGameRequested = 0; // This variable is used by storage (see LoadData routine).
-		string Primary_Player_Name = ""; // This variable holds the player's XBOX LIVE profile name or login name
-		bool I_Bought_The_Game = false; // This variable is used by LoadData.
-		bool Is_Guest = false; // This flag is true if the player's profile is a guest profile (something my game doesn't support).
-		int Primary_Pad = 0; // This is used by the LoadData routine.  It holds the controller used to sign in (from the PLAY screen)
-		Vector2 Unit = new Vector2(1, 1);
-		state State; // This variable holds the game's state.
-		error Error; // This variable holds any error that's currently displaying or waiting to display.
-		highscore Highscore; // This variable holds the game's highscore data.
-		bool Uses_Data = false; // This flag indicates whether the game access game saves or not.
-		SaveGameData savegamedata;
-		string File_Name = "TALDEVO_Ranger_Save_File";
-		bool Press_Start = false; // This flag indicates whether to force the game over to the title screen.
-		menu Menu;
 
 		// This routine loads the data file created by this game using SAVEGAME method.
 		private void LoadData(SaveGameData data)

@@ -220,13 +220,13 @@ namespace Ranger
       // Init Render Targets
       // --------------------
 
-      renderTarget = new RenderTarget2D(GraphicsDevice, 1280, 720, 1, graphics.PreferredBackBufferFormat, RenderTargetUsage.DiscardContents);
+      renderTarget = new RenderTarget2D(GraphicsDevice, 1280, 720, false, graphics.PreferredBackBufferFormat, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
       // All three targets are fixed at 1280x720, the same space the title stars are scattered
       // over. They do not follow the back buffer size.
-      renderTarget2 = new RenderTarget2D(GraphicsDevice, 1280, 720, 1, graphics.PreferredBackBufferFormat, RenderTargetUsage.DiscardContents);
+      renderTarget2 = new RenderTarget2D(GraphicsDevice, 1280, 720, false, graphics.PreferredBackBufferFormat, DepthFormat.None, 0, RenderTargetUsage.DiscardContents);
       // Only this target keeps its contents when it is set again. The other two are discarded, so
       // anything drawn to them must be redrawn each time they are used.
-      renderTarget3 = new RenderTarget2D(GraphicsDevice, 1280, 720, 1, graphics.PreferredBackBufferFormat, RenderTargetUsage.PreserveContents);
+      renderTarget3 = new RenderTarget2D(GraphicsDevice, 1280, 720, false, graphics.PreferredBackBufferFormat, DepthFormat.None, 0, RenderTargetUsage.PreserveContents);
 
       // --------------------
       // Init Values

@@ -43,7 +43,7 @@ namespace Ranger
             if (Tutorial.Active) Level.Num = 0;
             else Level.Num = 1;
             Level.X = 0;
-            Level.Back1 = image_background.Length-1; Level.Back1 = 0; Level.Back2 = 1;
+            Level.Back0 = image_background.Length-1; Level.Back1 = 0; Level.Back2 = 1;
 
             // This must run after Level.Num is set, because it reads image_level[Level.Num].
             Level_Build();

@@ -21,7 +21,7 @@ namespace Ranger
             // at alpha 200, so older blood fades a little each frame while new blood is drawn on
             // top.
             GraphicsDevice.SetRenderTarget(0, renderTarget3);
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             if (!Pause)
             {
                 // There is no previous texture on the first frame.
@@ -39,7 +39,7 @@ namespace Ranger
 
             // draw the game
             GraphicsDevice.SetRenderTarget(0, renderTarget);
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             // The three backgrounds are spaced 1280 - 200 = 1080 px apart, so neighbours overlap
             // by 200 px. Fire_Screen_Counter scales only green and blue, so lower values tint the
             // scene red. It is cast to byte, so it is expected to stay within 0..255.
@@ -59,7 +59,7 @@ namespace Ranger
 
             // draw the lighting
             GraphicsDevice.SetRenderTarget(0, renderTarget2);
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             // The lighting layer is filled only when Fire is empty. The fire composite below never
             // samples it.
             if (Fire.Count == 0)
@@ -97,7 +97,7 @@ namespace Ranger
                 effect_fire.CurrentTechnique.Passes[0].End();
                 effect_fire.End();
                 // A plain batch is reopened for the quiver and stays open until the additive pass.
-                spriteBatch.Begin();
+                spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             }
             else
             {
@@ -123,7 +123,7 @@ namespace Ranger
                 spriteBatch.End();
                 effect_colour.CurrentTechnique.Passes[0].End();
                 effect_colour.End();
-                spriteBatch.Begin();
+                spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             }
 
             // quiver
@@ -203,7 +203,7 @@ namespace Ranger
             // tutorial
             spriteBatch.End();
             // This batch stays open for the rest of the method.
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             // Tutorial hints wait until the intro is over.
             if (Tutorial.Active && !Elf.Intro)
             {
@@ -214,9 +214,9 @@ namespace Ranger
                     // A black copy darkens the button. Its alpha goes from 128 at scale 0.9 to 0
                     // at scale 1.0, so a pressed, shrunken button looks darker. The scale is
                     // expected to stay within 0.9..1.0 for the byte cast.
-                    spriteBatch.Draw(image_help_draw, Tutorial.Position - new Vector2(image_help_draw.Width + 5, 0), null, new Color(0, 0, 0, (byte)MathHelper.Lerp(128, 0, (Tutorial.Draw_Scale - 0.9f) / 0.1f)), 0, new Vector2(image_help_draw.Width / 2, image_help_draw.Height / 2), Tutorial.Draw_Scale, 0, 0);
+                    spriteBatch.Draw(image_help_draw, Tutorial.Position - new Vector2(image_help_draw.Width + 5, 0), null, new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(128, 0, (Tutorial.Draw_Scale - 0.9f) / 0.1f)), 0, new Vector2(image_help_draw.Width / 2, image_help_draw.Height / 2), Tutorial.Draw_Scale, 0, 0);
                     spriteBatch.Draw(image_help_shoot, Tutorial.Position, null, Color.White, 0, new Vector2(image_help_shoot.Width / 2, image_help_shoot.Height / 2), Tutorial.Shoot_Scale, 0, 0);
-                    spriteBatch.Draw(image_help_shoot, Tutorial.Position, null, new Color(0, 0, 0, (byte)MathHelper.Lerp(128, 0, (Tutorial.Shoot_Scale - 0.9f) / 0.1f)), 0, new Vector2(image_help_shoot.Width / 2, image_help_shoot.Height / 2), Tutorial.Shoot_Scale, 0, 0);
+                    spriteBatch.Draw(image_help_shoot, Tutorial.Position, null, new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(128, 0, (Tutorial.Shoot_Scale - 0.9f) / 0.1f)), 0, new Vector2(image_help_shoot.Width / 2, image_help_shoot.Height / 2), Tutorial.Shoot_Scale, 0, 0);
                     spriteBatch.Draw(image_help_aim, Tutorial.Position + new Vector2(image_help_draw.Width + 5, 0), null, Color.White, 0, new Vector2(image_help_aim.Width / 2, image_help_aim.Height / 2), 1, 0, 0);
                     // hints
                     spriteBatch.Draw(image_trigger, Tutorial.Position - new Vector2(image_help_draw.Width / 2 + 2.5f, -(image_help_draw.Height / 2 + image_trigger.Height / 2 + 5)), null, Color.White, 0, new Vector2(image_trigger.Width / 2, image_trigger.Height / 2), 1, 0, 0);
@@ -318,7 +318,7 @@ namespace Ranger
                 {
                     // As Instant_Timer runs to its max, the instants banner fades from alpha 255
                     // to 0 and grows from scale 1 to 2.
-                    spriteBatch.Draw(image_help_instants, new Vector2(640, 300), null, new Color(255, 255, 255, (byte)MathHelper.Lerp(255, 0, Tutorial.Instant_Timer / Tutorial.Instant_Timer_Max)), 0, new Vector2(image_help_instants.Width / 2, image_help_instants.Height / 2), MathHelper.Lerp(1, 2, Tutorial.Instant_Timer / Tutorial.Instant_Timer_Max), 0, 0);
+                    spriteBatch.Draw(image_help_instants, new Vector2(640, 300), null, new Color((byte)255, (byte)255, (byte)255, (byte)MathHelper.Lerp(255, 0, Tutorial.Instant_Timer / Tutorial.Instant_Timer_Max)), 0, new Vector2(image_help_instants.Width / 2, image_help_instants.Height / 2), MathHelper.Lerp(1, 2, Tutorial.Instant_Timer / Tutorial.Instant_Timer_Max), 0, 0);
                     spriteBatch.Draw(image_help_ready, new Vector2(128, 648 - image_sdg_bar.Height * 2 - image_help_ready.Height / 2), null, Color.White, 0, new Vector2(0, image_help_ready.Height / 2), 0.8f + (float)Math.Sin(Pulse) / 50, 0, 0);
                 }
                 // In stage 2 the ready hint appears only while the magic step isn't being shown as
@@ -385,14 +385,14 @@ namespace Ranger
             {
                 // The dim overlay starts at alpha 128 and clears to 0 as Lose_Counter reaches
                 // Lose_Counter_Max.
-                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (byte)MathHelper.Lerp(128, 0, Lose_Counter / Lose_Counter_Max)));
+                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(128, 0, Lose_Counter / Lose_Counter_Max)));
                 spriteBatch.Draw(image_elf_large[Elf.Intro_Frame], Vector2.Lerp(Elf.Finish, Elf.Start, Elf.Intro_Time / Elf.Intro_Time_Max), null, Color.White, MathHelper.ToRadians(Elf.Angle - 90), new Vector2(image_elf_large[Elf.Intro_Frame].Width / 2, image_elf_large[Elf.Intro_Frame].Height / 2), MathHelper.Lerp(0.276f, 1, Elf.Intro_Time / Elf.Intro_Time_Max), 0, 0);
             }
 
             // win
             if (Win)
             {
-                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0, (byte)MathHelper.Lerp(128, 0, Lose_Counter / Lose_Counter_Max)));
+                spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(128, 0, Lose_Counter / Lose_Counter_Max)));
                 // The win pose moves toward Elf.Win instead of Elf.Start.
                 spriteBatch.Draw(image_elf_large[Elf.Intro_Frame], Vector2.Lerp(Elf.Finish, Elf.Win, Elf.Intro_Time / Elf.Intro_Time_Max), null, Color.White, MathHelper.ToRadians(Elf.Angle - 90), new Vector2(image_elf_large[Elf.Intro_Frame].Width / 2, image_elf_large[Elf.Intro_Frame].Height / 2), MathHelper.Lerp(0.276f, 1, Elf.Intro_Time / Elf.Intro_Time_Max), 0, 0);
                 // Credit lines are centred on x 640, 35 px apart, starting at Credit_Y.

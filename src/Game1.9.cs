@@ -65,6 +65,27 @@ namespace Ranger
         }
 
         /// <summary>
+        /// Shows the story or the survival table. Scores and kills are padded with zeros as in the
+        /// play display, and names wider than their column (x=128 to 520) are scaled down to fit.
+        /// </summary>
+        private void Highscores_Init(bool story)
+        {
+            Highscore.Show_Story = story;
+
+            score[] table = story ? Highscore.Score_Story : Highscore.Score_Survival;
+            for (int i = 0; i < table.Length; i++)
+            {
+                string score_str = table[i].Score.ToString();
+                Highscore.Display_Score[i] = "000000000".Remove(9 - score_str.Length, score_str.Length) + score_str;
+
+                string kills_str = table[i].Kills.ToString();
+                Highscore.Display_Kills[i] = "0000".Remove(4 - kills_str.Length, kills_str.Length) + kills_str;
+
+                Highscore.Scale[i] = Math.Min(1, (520 - 128) / Math.Max(1, Font.MeasureString(table[i].Name).X));
+            }
+        }
+
+        /// <summary>
         /// Draws the table for the current mode. Rows are 42 pixels apart starting at y=255, so row
         /// 2 sits at 2*42+255 = 339. Columns are NAME (right-aligned at x=520), SCORE (centred at
         /// 640), RANK (left at 760) and KILLS (left at about 990).

@@ -8,7 +8,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 
 namespace Ranger
@@ -66,9 +65,9 @@ namespace Ranger
 
         Texture2D image_box;
         Texture2D image_control_lb;
-        Texture2D image_mirovia_bar;
-        Texture2D image_mirovia_logo;
-        Texture2D image_mirovia_coin;
+        Texture2D image_sdg_bar;
+        Texture2D image_sdg_logo;
+        Texture2D image_sdg_coin;
         Texture2D image_control_a;
         Texture2D image_control_b;
         Texture2D image_control_x;
@@ -453,7 +452,7 @@ namespace Ranger
         protected override void Draw(GameTime gameTime)
         {
             GraphicsDevice.Clear(Color.Black);
-            spriteBatch.Begin();
+            spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             
             if (State == state.Load)
             {
@@ -474,7 +473,7 @@ namespace Ranger
                 // Places the A button just to the right of the centred intro line. For a
                 // half-width w and a button width b, its centre is x = 640 + w + 5 + b/2, which
                 // leaves a 5 pixel gap.
-                if (Elf.Intro) spriteBatch.Draw(image_control_a, new Vector2(640 + Font_Large.MeasureString("DEFEND US OH MIGHTY ELVEN RANGER").X / 2 + 5 + image_control_a.Width / 2, 648 - image_mirovia_bar.Height / 2), null, Color.White, 0, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1, SpriteEffects.None, 0);
+                if (Elf.Intro) spriteBatch.Draw(image_control_a, new Vector2(640 + Font_Large.MeasureString("DEFEND US OH MIGHTY ELVEN RANGER").X / 2 + 5 + image_control_a.Width / 2, 648 - image_sdg_bar.Height / 2), null, Color.White, 0, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1, SpriteEffects.None, 0);
                 // Same placement after the centred "GAME OVER" text, shown until the player
                 // continues.
                 if (Lose && !Continue) spriteBatch.Draw(image_control_a, new Vector2(640 + Font_Large.MeasureString("GAME OVER").X / 2 + 5 + image_control_a.Width / 2, 175), null, Color.White, 0, new Vector2(image_control_a.Width / 2, image_control_a.Height / 2), 1, SpriteEffects.None, 0);
@@ -485,14 +484,14 @@ namespace Ranger
             {
                 if (SaveGameRequested > 0)
                 {
-                    spriteBatch.Draw(image_mirovia_bar, new Vector2(640, 360), null, Color.White, 0, new Vector2(image_mirovia_bar.Width / 2, image_mirovia_bar.Height / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.Draw(image_sdg_bar, new Vector2(640, 360), null, Color.White, 0, new Vector2(image_sdg_bar.Width / 2, image_sdg_bar.Height / 2), 1, SpriteEffects.None, 0);
                     spriteBatch.DrawString(Font, "SAVING", new Vector2(640, 362), Color.White, 0, new Vector2(Font.MeasureString("SAVING").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);                    
                 }
                 // Shows "LOADING" while a signed-in player has passed the press-start screen but
                 // save data has not finished loading, unless loading has been flagged as failed.
                 if (Signed_In && !Press_Start && !DataLoaded && !Error.No_Load)
                 {
-                    spriteBatch.Draw(image_mirovia_bar, new Vector2(640, 360), null, Color.White, 0, new Vector2(image_mirovia_bar.Width / 2, image_mirovia_bar.Height / 2), 1, SpriteEffects.None, 0);
+                    spriteBatch.Draw(image_sdg_bar, new Vector2(640, 360), null, Color.White, 0, new Vector2(image_sdg_bar.Width / 2, image_sdg_bar.Height / 2), 1, SpriteEffects.None, 0);
                     spriteBatch.DrawString(Font, "LOADING", new Vector2(640, 362), Color.White, 0, new Vector2(Font.MeasureString("LOADING").X / 2, Font.MeasureString("0").Y / 2), 1, SpriteEffects.None, 0);
                 }
             }
@@ -503,7 +502,7 @@ namespace Ranger
             // Fade is used as the alpha byte of a black full-screen box. It should stay within
             // 0..255, because the cast wraps larger values. For example, 128 darkens by about
             // half.
-            if (Fade > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color(0, 0, 0 ,(byte)Fade));
+            if (Fade > 0) spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color((byte)0, (byte)0, (byte)0 ,(byte)Fade));
             
             spriteBatch.End();
 

@@ -29,7 +29,7 @@ namespace Ranger
                     Fire2_Draw();
 
                     spriteBatch.End();
-                    spriteBatch.Begin();
+                    spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
 
                     // The dragon shakes by up to 2 pixels each way while its attack runs, and
                     // holds still in stage 0 or while paused so a paused frame does not jitter.
@@ -101,7 +101,7 @@ namespace Ranger
                         Enemy_Draw();
                     }
                     else if (Super.Stage == 3)
-                        spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color((byte)0, 0, 0, (byte)MathHelper.Lerp(0, 255, Super.Counter / Super.Counter_Max)));
+                        spriteBatch.Draw(image_box, new Rectangle(0, 0, 1280, 720), new Color((byte)0, (byte)0, (byte)0, (byte)MathHelper.Lerp(0, 255, Super.Counter / Super.Counter_Max)));
                 }
                 else if (Super.Type == super_type.Dragon_Rapid)
                 {
@@ -117,7 +117,7 @@ namespace Ranger
                             // Each scale gets a black overlay that thins along the chain: i=0 is
                             // fully dark (255) and i=5 is clear (0). The count of 6 must match the
                             // length of Super.Scale.
-                            spriteBatch.Draw(image_scale, Super.Scale[i].Start, null, new Color(0,0,0,(byte)MathHelper.Lerp(255,0,(float)i/5)), MathHelper.ToRadians(Super.Scale[i].Rotation), new Vector2(image_scale.Width / 2, image_scale.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
+                            spriteBatch.Draw(image_scale, Super.Scale[i].Start, null, new Color((byte)0,(byte)0,(byte)0,(byte)MathHelper.Lerp(255,0,(float)i/5)), MathHelper.ToRadians(Super.Scale[i].Rotation), new Vector2(image_scale.Width / 2, image_scale.Height / 2), 1.0f, SpriteEffects.None, 0.0f);
                         }
 
                         if (Super.Stage > 1)

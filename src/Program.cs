@@ -10,6 +10,7 @@ namespace Ranger
         {
             using (Game1 game = new Game1())
             {
+                game.Components.Add(new Microsoft.Xna.Framework.Input.VirtualGamePad(game));
                 game.Run();
             }
         }

@@ -1,0 +1,66 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Ranger.Tests
+{
+    // Runs the real Game1 as Program.Main puts it together, one RunOneFrame at a time, with the
+    // pad stand-in for the player's hands and a fresh save folder and terminal for each run.
+    sealed class Run : IDisposable
+    {
+        public readonly Game1 Game;
+        public readonly VirtualGamePad Pad;
+        public readonly StringWriter Terminal = new StringWriter();
+
+        public Run(string answers = "", bool trial = true)
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("ranger").FullName);
+            Console.SetIn(new StringReader(answers));
+            Console.SetOut(Terminal);
+            Gamer.SignedInGamers.Gamers.Clear();
+            Guide.IsTrialMode = trial;
+            // MonoGame shuts OpenAL down with each game but opens it only once a process.
+            typeof(SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+            Game = new Game1();
+            Pad = new VirtualGamePad(Game);
+            Game.Components.Add(Pad);
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                Game.RunOneFrame();
+        }
+
+        public void Until(Func<bool> done, int most = 3000)
+        {
+            for (int i = 0; i < most && !done(); i++)
+                Game.RunOneFrame();
+            Assert.True(done(), "not reached in " + most + " frames");
+        }
+
+        public void Press(Buttons buttons)
+        {
+            Pad.Held |= buttons;
+            Frames(3);
+            Pad.Held &= ~buttons;
+            Frames(3);
+        }
+
+        public T Get<T>(string name) => (T)Field(name).GetValue(Game);
+
+        public void Set(string name, object value) => Field(name).SetValue(Game, value);
+
+        public object Call(string name, params object[] args) => typeof(Game1).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Game, args);
+
+        static FieldInfo Field(string name) => typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+
+        public void Dispose() => Game.Dispose();
+    }
+}
