@@ -18,10 +18,12 @@ namespace Ranger.Tests
         public readonly VirtualGamePad Pad;
         public readonly StringWriter Terminal = new StringWriter();
 
-        public Run(string answers = "", bool trial = true)
+        // Answers are the lines typed at the terminal, in order, after the blank line that
+        // answers the "Sign In" box.
+        public Run(bool trial = true, string answers = "", string saves = null)
         {
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("ranger").FullName);
-            Console.SetIn(new StringReader(answers));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", saves ?? Directory.CreateTempSubdirectory("ranger").FullName);
+            Console.SetIn(new StringReader("\n" + answers));
             Console.SetOut(Terminal);
             Gamer.SignedInGamers.Gamers.Clear();
             Guide.IsTrialMode = trial;
@@ -30,6 +32,34 @@ namespace Ranger.Tests
             Game = new Game1();
             Pad = new VirtualGamePad(Game);
             Game.Components.Add(Pad);
+        }
+
+        public state State => Get<state>("State");
+
+        public bool Idle => Get<int>("Fade") == 0 && Get<int>("FadeTarget") == 0 && !Guide.IsVisible;
+
+        public string Save => Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "Ranger", "Ranger_Save", "Ranger_Save.sav");
+
+        // Skips the splash, presses Start, is signed in, presses Start again if the title asks, and waits for the
+        // save file to be loaded or written and the menu to be shown.
+        public void ToMenu()
+        {
+            Until(() => State == state.Splash && Idle, 300);
+            Press(Buttons.A);
+            Until(() => State == state.Title && Idle, 100);
+            Press(Buttons.Start);
+            Until(() => Gamer.SignedInGamers[Microsoft.Xna.Framework.PlayerIndex.One] != null && Idle, 100);
+            if (Get<bool>("Press_Start"))
+                Press(Buttons.Start);
+            Until(() => Get<bool>("DataLoaded") && Get<int>("SaveGameRequested") == 0 && Get<float>("Title_Bright") == 0, 300);
+        }
+
+        // Moves the menu to the item and presses A on it.
+        public void Choose(int item)
+        {
+            while (Get<menu>("Menu").Selection != item)
+                Press(Buttons.DPadDown);
+            Press(Buttons.A);
         }
 
         public void Frames(int count)
