@@ -42,8 +42,9 @@ namespace Microsoft.Xna.Framework.Input
                 SDL_JoystickSetVirtualButton(joystick, b, (byte)((down & ButtonOrder[b]) != 0 ? 1 : 0));
             SDL_JoystickSetVirtualAxis(joystick, 0, Axis(down, Buttons.LeftThumbstickLeft, Buttons.LeftThumbstickRight));
             SDL_JoystickSetVirtualAxis(joystick, 1, Axis(down, Buttons.LeftThumbstickUp, Buttons.LeftThumbstickDown));
-            SDL_JoystickSetVirtualAxis(joystick, 4, (short)((down & Buttons.LeftTrigger) != 0 ? short.MaxValue : 0));
-            SDL_JoystickSetVirtualAxis(joystick, 5, (short)((down & Buttons.RightTrigger) != 0 ? short.MaxValue : 0));
+            // SDL reads a trigger's whole axis, from its lowest value up, as released to pressed.
+            SDL_JoystickSetVirtualAxis(joystick, 4, (down & Buttons.LeftTrigger) != 0 ? short.MaxValue : short.MinValue);
+            SDL_JoystickSetVirtualAxis(joystick, 5, (down & Buttons.RightTrigger) != 0 ? short.MaxValue : short.MinValue);
             SDL_JoystickUpdate();
         }
 

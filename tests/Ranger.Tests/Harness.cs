@@ -62,6 +62,18 @@ namespace Ranger.Tests
             Press(Buttons.A);
         }
 
+        // Starts the menu item's game and ends its intro with A, ready to draw the bow.
+        public elf ToPlay(int item)
+        {
+            ToMenu();
+            Choose(item);
+            Until(() => State == state.Play && Idle, 100);
+            Press(Buttons.A);
+            elf player = Get<elf>("Elf");
+            Until(() => !player.Intro && player.Intro_Time == 0, 100);
+            return player;
+        }
+
         public void Frames(int count)
         {
             for (int i = 0; i < count; i++)
