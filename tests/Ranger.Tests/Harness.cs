@@ -27,8 +27,6 @@ namespace Ranger.Tests
             Console.SetOut(Terminal);
             Gamer.SignedInGamers.Gamers.Clear();
             Guide.IsTrialMode = trial;
-            // MonoGame shuts OpenAL down with each game but opens it only once a process.
-            typeof(SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
             Game = new Game1();
             Pad = new VirtualGamePad(Game);
             Game.Components.Add(Pad);
@@ -103,6 +101,11 @@ namespace Ranger.Tests
 
         static FieldInfo Field(string name) => typeof(Game1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
 
-        public void Dispose() => Game.Dispose();
+        // MonoGame opens OpenAL once a process, so the sound system is kept open for the next run.
+        public void Dispose()
+        {
+            typeof(SoundEffect).GetField("_systemState", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
+            Game.Dispose();
+        }
     }
 }
