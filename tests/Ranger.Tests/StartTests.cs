@@ -1,3 +1,4 @@
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -13,6 +14,11 @@ namespace Ranger.Tests
             Assert.NotNull(run.Get<object>("effect_colour"));
             run.Until(() => run.Get<state>("State") == state.Title, 1500);
             Assert.True(run.Get<bool>("Press_Start"));
+            // Once the title has brightened, its white flash has faded off the screen.
+            run.Until(() => run.Get<float>("Title_Bright") == 0, 200);
+            Color[] screen = new Color[1280 * 720];
+            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            Assert.NotEqual(Color.White, screen[100 * 1280 + 100]);
         }
 
         [Fact]
