@@ -75,11 +75,8 @@ namespace Ranger
             score[] table = story ? Highscore.Score_Story : Highscore.Score_Survival;
             for (int i = 0; i < table.Length; i++)
             {
-                string score_str = table[i].Score.ToString();
-                Highscore.Display_Score[i] = "000000000".Remove(9 - score_str.Length, score_str.Length) + score_str;
-
-                string kills_str = table[i].Kills.ToString();
-                Highscore.Display_Kills[i] = "0000".Remove(4 - kills_str.Length, kills_str.Length) + kills_str;
+                Highscore.Display_Score[i] = table[i].Score.ToString().PadLeft(9, '0');
+                Highscore.Display_Kills[i] = table[i].Kills.ToString().PadLeft(4, '0');
 
                 Highscore.Scale[i] = Math.Min(1, (520 - 128) / Math.Max(1, Font.MeasureString(table[i].Name).X));
             }

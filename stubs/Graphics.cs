@@ -11,6 +11,8 @@ namespace Microsoft.Xna.Framework.Graphics
     public static class Xna31GraphicsBridges
     {
         static readonly ConditionalWeakTable<RenderTarget2D, Texture2D> Copies = new ConditionalWeakTable<RenderTarget2D, Texture2D>();
+        // The game copies three full-screen targets every play frame through this one buffer.
+        static Color[] pixels;
 
         // XNA 3.1 blended sprites by their alpha, with colours that are not premultiplied.
         static BlendState Blend(SpriteBlendMode blendMode)
@@ -40,9 +42,10 @@ namespace Microsoft.Xna.Framework.Graphics
         public static Texture2D GetTexture(this RenderTarget2D renderTarget)
         {
             Texture2D copy = Copies.GetValue(renderTarget, t => new Texture2D(t.GraphicsDevice, t.Width, t.Height, false, t.Format));
-            Color[] data = new Color[renderTarget.Width * renderTarget.Height];
-            renderTarget.GetData(data);
-            copy.SetData(data);
+            if (pixels == null || pixels.Length != renderTarget.Width * renderTarget.Height)
+                pixels = new Color[renderTarget.Width * renderTarget.Height];
+            renderTarget.GetData(pixels);
+            copy.SetData(pixels);
             return copy;
         }
 
