@@ -292,7 +292,7 @@ namespace Ranger
                         {
                             if (Arrow[a].Tip.Intersects(Enemy[b].SQUARE))
                             {
-                                Arrow_Hit(a, b);
+                                Arrow_Hit(ref a, b);
                                 break;
                             }
                             else if (Enemy[b].Type == enemy_type.Gremlin || Enemy[b].Type == enemy_type.Skeleton || Enemy[b].Type == enemy_type.Knight_A || Enemy[b].Type == enemy_type.Knight_B || Enemy[b].Type == enemy_type.Knight_C || Enemy[b].Type == enemy_type.Troll)
@@ -305,7 +305,7 @@ namespace Ranger
                                 {
                                     if (Arrow[a].Special != special.None || Arrow[a].Instant != instant.None)
                                     {
-                                        Arrow_Hit(a, b);
+                                        Arrow_Hit(ref a, b);
                                         break;
                                     }
                                     else
@@ -452,7 +452,7 @@ namespace Ranger
         /// <summary>
         /// Index -1 is passed to Enemy_Hit as the arrow index for splash damage that has no arrow.
         /// </summary>
-        private void Arrow_Hit(int a, int e)
+        private void Arrow_Hit(ref int a, int e)
         {
             //Set Timers
             if (Arrow[a].Instant == instant.Saw)
@@ -527,8 +527,8 @@ namespace Ranger
             //Set Direction
             if (Arrow[a].Special != special.Lightning)
             {
-                // Plain, Fire, Volley and Dragon_Rapid arrows end on their first hit. Note that
-                // the a-- here changes only this method's copy of the index.
+                // Plain, Fire, Volley and Dragon_Rapid arrows end on their first hit. The a-- steps
+                // the caller's index back, so the arrow that moves into slot a is not skipped.
                 if (Arrow[a].Special != special.Chaos)
                 {
                     Arrow.RemoveAt(a);
@@ -573,7 +573,7 @@ namespace Ranger
                 Enemy[e].Black_Counter = Enemy[e].Black_Counter_Max;
 
                 //Draw Arc From Enemy To Off Screen
-                Lightning.Add(new lightning(Enemy[e].SQUARE.Min.X + (Enemy[e].SQUARE.Max.X - Enemy[e].SQUARE.Min.X), 10, 5));
+                Lightning.Add(new lightning(Enemy[e].SQUARE.Min.X + (Enemy[e].SQUARE.Max.X - Enemy[e].SQUARE.Min.X) / 2, 10, 5));
                 // Lightning_Pause is set to 5 after each lightning hit.
                 Lightning_Pause = 5;
 

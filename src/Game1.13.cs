@@ -210,7 +210,7 @@ namespace Ranger
 									Enemy[i].Death1,
 									Enemy[i].Position,
 									null,
-									All_Color,
+									new Color(All_Color.R, All_Color.G, All_Color.B, (byte)MathHelper.Lerp(0, 255, Enemy[i].Decay_Timer / Enemy[i].Decay_Timer_Max)),
 									MathHelper.ToRadians(Enemy[i].Rotation),
 									new Vector2(
 										Enemy[i].Death1.Width / 2,
@@ -281,7 +281,7 @@ namespace Ranger
 					{
 						// While Grow_Scale is below 1, the plant is anchored at its bottom-centre,
 						// shifted down half a frame height, so it grows upward from the ground.
-						// This black overlay is anchored at the centre instead.
+						// The black overlay is anchored the same way.
 						if (Enemy[i].Grow_Scale < 1)
 						{
 							spriteBatch.Draw(
@@ -298,11 +298,11 @@ namespace Ranger
 							if (Enemy[i].Black_Counter > 0)
 								spriteBatch.Draw(
 									image_plant_grow,
-									Enemy[i].Position,
+									Enemy[i].Position + new Vector2(0, image_plant_grow.Height / 2),
 									null, 
 									Color.Black,
 									0,
-									new Vector2(image_plant_grow.Width / 2, image_plant_grow.Height / 2),
+									new Vector2(image_plant_grow.Width / 2, image_plant_grow.Height),
 									Enemy[i].Grow_Scale,
 									SpriteEffects.None,
 									0);

@@ -21,10 +21,9 @@ namespace Ranger
                 {
                     if (Powerup[p].Instant != instant.None)
                     {
-                        // Each frame a collected instant power-up throws a sparkle in a direction
-                        // built from its position vector's angle, plus or minus 20 degrees, at a
-                        // speed of 1 to 3.
-                        Direction = MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Powerup[p].Position)) + MyMath.GetRandomInteger(-20, 20))) * MyMath.Lerp(1F, 3F);
+                        // Each frame a collected instant power-up throws a sparkle along its own
+                        // direction of flight, plus or minus 20 degrees, at a speed of 1 to 3.
+                        Direction = MyMath.GetVector(MathHelper.ToRadians(MathHelper.ToDegrees(MyMath.GetAngle(Powerup[p].Direction)) + MyMath.GetRandomInteger(-20, 20))) * MyMath.Lerp(1F, 3F);
                         Star.Add(new star(image_glow, particle.Sparkle, Powerup[p].Position, Direction, Color.White, 0.5F));
 
                         Powerup[p].Position += Powerup[p].Direction * Powerup[p].Speed;

@@ -454,8 +454,8 @@ namespace Ranger
 
 								// Both the new-file and existing-file paths leave the stream open
 								// until here, so these two closes must stay after the branch that
-								// chose the path.
-								filestream.Close(); 
+								// chose the path. A file that failed to open has no stream.
+								if (filestream != null) filestream.Close(); 
 								container.Dispose();
 							}
 						}
@@ -485,12 +485,12 @@ namespace Ranger
 						// if somehow the storage device gets disconnected, don't save (obviously)
 						if (storagedevice.IsConnected)
 						{
+							StorageContainer container = null;
 							try
 							{
 								// This is just how we get Explorer Access to save data
 								// unlike Windows, we have to grant it explicitly to get
 								// access to save files
-								StorageContainer container;
 								container = storagedevice.OpenContainer(File_Name);
 
 								string filename = Path.Combine(container.Path, File_Name + ".sav");
@@ -512,7 +512,13 @@ namespace Ranger
 								filestream.Close();
 								container.Dispose();
 							}
-							catch { }
+							catch
+							{
+								// A failed save closes what it opened and says so, as a failed load does.
+								if (filestream != null) filestream.Close();
+								if (container != null) container.Dispose();
+								Error_Call((PlayerIndex)Primary_Pad, "FILE SAVE ERROR", "The SAVE file could not be written, so the highscores were not saved.", new List<string>() { "Ok" }, MessageBoxIcon.Warning);
+							}
 						}
 					}
 				}
@@ -655,7 +661,7 @@ namespace Ranger
 						{
 							if (Is_Guest)
 							{
-								if (Gamer.SignedInGamers[(PlayerIndex)Primary_Pad].IsGuest)
+								if (Gamer.SignedInGamers[(PlayerIndex)Primary_Pad] == null || Gamer.SignedInGamers[(PlayerIndex)Primary_Pad].IsGuest)
 								{
 									Error_Call((PlayerIndex)Primary_Pad, "Sign In", "GUEST Profiles are NOT supported in this game.  Please Sign In to a LOCAL Profile.  You can create a new LOCAL profile by pressing [Y] at the Sign In screen.", new List<string>() { "Ok" }, MessageBoxIcon.Warning);
 								}

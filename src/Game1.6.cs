@@ -80,10 +80,10 @@ namespace Ranger
             // checks only Fire.
             if (Fire.Count > 0 || Fire2.Count > 0)
             {
-                // The batch is begun before the effect pass and is Deferred, so every sprite is
-                // submitted at End while the pass is still active. The batch must End before the
-                // pass and the effect End, or the sprites are drawn without the shader.
-                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.None);
+                // The batch is begun before the effect pass and is Immediate, so the batch sets
+                // its own state at Begin and each sprite is drawn at once through the pass. A
+                // Deferred batch would set its own shader at End, over the pass.
+                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Immediate, SaveStateMode.None);
                 effect_fire.Parameters["data"].SetValue(Waves);
                 effect_fire.Begin();
                 effect_fire.CurrentTechnique.Passes[0].Begin();
@@ -101,7 +101,7 @@ namespace Ranger
             }
             else
             {
-                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Deferred, SaveStateMode.None);
+                spriteBatch.Begin(SpriteBlendMode.None, SpriteSortMode.Immediate, SaveStateMode.None);
                 effect_colour.Parameters["data"].SetValue(0);
                 effect_colour.Begin();
                 effect_colour.CurrentTechnique.Passes[0].Begin();

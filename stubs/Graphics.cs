@@ -25,12 +25,11 @@ namespace Microsoft.Xna.Framework.Graphics
             spriteBatch.Begin(SpriteSortMode.Deferred, Blend(blendMode));
         }
 
-        // MonoGame draws a Deferred batch with its own sprite effect when the batch ends, after the
-        // game's effect pass has ended. Immediate draws each sprite at once, through the pixel shader
-        // that EffectPass.Begin has applied.
+        // As in XNA 3.1, an Immediate batch sets its own state at Begin, so an effect pass begun
+        // after it draws each sprite through its pixel shader; a Deferred one sets it at End.
         public static void Begin(this SpriteBatch spriteBatch, SpriteBlendMode blendMode, SpriteSortMode sortMode, SaveStateMode stateMode)
         {
-            spriteBatch.Begin(SpriteSortMode.Immediate, Blend(blendMode));
+            spriteBatch.Begin(sortMode, Blend(blendMode));
         }
 
         public static void SetRenderTarget(this GraphicsDevice device, int renderTargetIndex, RenderTarget2D renderTarget)

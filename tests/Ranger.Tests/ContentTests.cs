@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -37,11 +38,27 @@ namespace Ranger.Tests
         {
             using Run run = new Run();
             run.ToPlay(1);
+            // Backgrounds white on the left half and black on the right.
+            Color[] half = new Color[1280 * 720];
+            for (int i = 0; i < half.Length; i++)
+                half[i] = i % 1280 < 640 ? Color.White : Color.Black;
+            foreach (Texture2D background in run.Get<Texture2D[]>("image_background"))
+                background.SetData(half);
             run.Frames(2);
             Assert.Equal(0f, run.Get<float>("Waves"));
-            run.Get<List<fire>>("Fire").Add(new fire(new Vector2(640, 360), Vector2.Zero));
+            // The colour effect tints the white half with the lighting layer.
+            Color[] screen = new Color[1280 * 720];
+            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            Assert.NotEqual(Color.White, screen[560 * 1280 + 400]);
+            run.Get<List<fire>>("Fire").Add(new fire(new Vector2(100, 650), Vector2.Zero));
             run.Frames(2);
             Assert.True(run.Get<float>("Waves") > 0);
+            // The fire effect bends the edge between the halves into a wave.
+            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            HashSet<int> edges = new HashSet<int>();
+            for (int y = 330; y < 600; y += 10)
+                edges.Add(Array.FindIndex(screen, y * 1280 + 540, 200, c => c.R < 100) - y * 1280);
+            Assert.True(edges.Count > 1);
         }
     }
 }

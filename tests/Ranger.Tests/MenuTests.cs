@@ -1,4 +1,5 @@
 using System.Linq;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -16,6 +17,10 @@ namespace Ranger.Tests
             Assert.Equal(System.Environment.UserName, run.Get<string>("Primary_Player_Name"));
             Assert.True(System.IO.File.Exists(run.Save));
             Assert.False(run.Get<bool>("Press_Start"));
+            // A guest profile that signs out is asked for a local profile.
+            run.Set("Is_Guest", true);
+            Gamer.SignedInGamers.Gamers.Clear();
+            run.Until(() => run.Terminal.ToString().Contains("GUEST Profiles are NOT supported"), 30);
         }
 
         [Fact]
@@ -36,6 +41,15 @@ namespace Ranger.Tests
         {
             using Run run = new Run();
             run.ToMenu();
+            // One update a frame: a message's text fades in while it slides in.
+            run.Game.IsFixedTimeStep = false;
+            message line = new message("GAME OVER", 100, Color.White);
+            run.Get<System.Collections.Generic.List<message>>("Message").Add(line);
+            run.Until(() => line.Stage == 0 && line.Counter <= 5, 15);
+            Color[] screen = new Color[1280 * 720];
+            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            Assert.Contains(screen.Skip(90 * 1280).Take(20 * 1280), c => c.B > 190);
+            run.Game.IsFixedTimeStep = true;
             run.Press(Buttons.DPadDown);
             Assert.Equal(1, run.Get<menu>("Menu").Selection);
             run.Frames(20);

@@ -45,7 +45,7 @@ namespace Ranger.Tests
         }
 
         [Fact]
-        public void A_corrupt_save_file_gives_the_file_load_error()
+        public void A_locked_or_corrupt_save_file_gives_the_file_load_error()
         {
             using Run run = new Run();
             Directory.CreateDirectory(Path.GetDirectoryName(run.Save));
@@ -53,9 +53,19 @@ namespace Ranger.Tests
             run.Until(() => run.State == state.Splash && run.Idle, 300);
             run.Press(Buttons.A);
             run.Until(() => run.State == state.Title && run.Idle, 100);
-            run.Press(Buttons.Start);
-            run.Until(() => run.Terminal.ToString().Contains("FILE LOAD ERROR"), 100);
+            // Another program holds the file, so the game can't open it.
+            using (new FileStream(run.Save, FileMode.Open, FileAccess.Read, FileShare.None))
+            {
+                run.Press(Buttons.Start);
+                run.Until(() => run.Terminal.ToString().Contains("FILE LOAD ERROR"), 100);
+            }
             Assert.True(run.Get<bool>("Press_Start"));
+            Assert.False(run.Get<bool>("DataLoaded"));
+            // Once free, the file is read and found corrupt.
+            int errors = run.Terminal.ToString().Split("FILE LOAD ERROR").Length;
+            run.Until(() => run.State == state.Title && run.Idle, 100);
+            run.Press(Buttons.Start);
+            run.Until(() => run.Terminal.ToString().Split("FILE LOAD ERROR").Length > errors, 100);
             Assert.False(run.Get<bool>("DataLoaded"));
         }
 
