@@ -47,14 +47,13 @@ namespace Ranger.Tests
             run.Frames(2);
             Assert.Equal(0f, run.Get<float>("Waves"));
             // The colour effect tints the white half with the lighting layer.
-            Color[] screen = new Color[1280 * 720];
-            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            Color[] screen = run.Screen();
             Assert.NotEqual(Color.White, screen[560 * 1280 + 400]);
             run.Get<List<fire>>("Fire").Add(new fire(new Vector2(100, 650), Vector2.Zero));
             run.Frames(2);
             Assert.True(run.Get<float>("Waves") > 0);
             // The fire effect bends the edge between the halves into a wave.
-            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            screen = run.Screen();
             HashSet<int> edges = new HashSet<int>();
             for (int y = 330; y < 600; y += 10)
                 edges.Add(Array.FindIndex(screen, y * 1280 + 540, 200, c => c.R < 100) - y * 1280);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -91,6 +92,14 @@ namespace Ranger.Tests
             Frames(3);
             Pad.Held &= ~buttons;
             Frames(3);
+        }
+
+        // What the last frame put on the screen.
+        public Color[] Screen()
+        {
+            Color[] screen = new Color[1280 * 720];
+            Game.GraphicsDevice.GetBackBufferData(screen);
+            return screen;
         }
 
         public T Get<T>(string name) => (T)Field(name).GetValue(Game);

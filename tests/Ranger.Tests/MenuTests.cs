@@ -46,8 +46,7 @@ namespace Ranger.Tests
             message line = new message("GAME OVER", 100, Color.White);
             run.Get<System.Collections.Generic.List<message>>("Message").Add(line);
             run.Until(() => line.Stage == 0 && line.Counter <= 5, 15);
-            Color[] screen = new Color[1280 * 720];
-            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            Color[] screen = run.Screen();
             Assert.Contains(screen.Skip(90 * 1280).Take(20 * 1280), c => c.B > 190);
             run.Game.IsFixedTimeStep = true;
             run.Press(Buttons.DPadDown);

@@ -16,8 +16,7 @@ namespace Ranger.Tests
             Assert.True(run.Get<bool>("Press_Start"));
             // Once the title has brightened, its white flash has faded off the screen.
             run.Until(() => run.Get<float>("Title_Bright") == 0, 200);
-            Color[] screen = new Color[1280 * 720];
-            run.Game.GraphicsDevice.GetBackBufferData(screen);
+            Color[] screen = run.Screen();
             Assert.NotEqual(Color.White, screen[100 * 1280 + 100]);
         }
 
