@@ -28,14 +28,14 @@ namespace Ranger
         public float Speed, Rotation, Fall, Slide, Slide_Max, Floor, Gravity, Dead_Timer = 120, Dead_Timer_Max = 120, Decay_Timer = 120, Decay_Timer_Max = 120, Black_Counter = 0, Black_Counter_Max = 30, Blood_Angle, Blood_Distance, Fall_Speed, Nudge_X, Grow_Scale, Mush_Spin, Z, Damage;
         public Vector2 Position, Direction;
         public Texture2D Death1, Death2;
-        public BoundingBox SQUARE, MISS;
+        public BoundingBox Hit_Box, Miss_Box;
         public Texture2D[] Frames;
         public Color Blood_Colour;
         public List<impale> Impale = new List<impale>();
         public List<star> Spit = new List<star>();
 
         /// <summary>
-        /// Position is still (0,0) while this runs, so every SQUARE, MISS and blood point below is
+        /// Position is still (0,0) while this runs, so every Hit_Box, Miss_Box and blood point below is
         /// an offset from the enemy's own origin. It is not a place on screen.
         /// </summary>
         public enemy(enemy_type type)
@@ -56,19 +56,19 @@ namespace Ranger
                 Life = 2;
                 Speed = 1.2f;
                 Frame_Max = 14;
-                // SQUARE is the box arrows can hit. For Regular it spans x -40..-6 and y -60..55
+                // Hit_Box is the box arrows can hit. For Regular it spans x -40..-6 and y -60..55
                 // around the origin.
-                SQUARE.Min = new Vector3(Position.X - 40, Position.Y - 60, 0);
-                SQUARE.Max = new Vector3(Position.X - 6, Position.Y + 55, 0);
+                Hit_Box.Min = new Vector3(Position.X - 40, Position.Y - 60, 0);
+                Hit_Box.Max = new Vector3(Position.X - 6, Position.Y + 55, 0);
                 Counter_Max = 4;
                 Death_Offset = 70;
-                Vector2 Bluuh1 = Position + new Vector2(-31, -14);
+                Vector2 Blood_Point = Position + new Vector2(-31, -14);
                 // GetAngle measures clockwise from straight up. For the offset (-31,-14) this
                 // gives atan2(-31, 14), about -65.7 degrees.
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh1)));
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
                 // The distance is sqrt(31² + 14²) = sqrt(1157), about 34. Together with
                 // Blood_Angle it places the blood source as a polar offset from Position.
-                Blood_Distance = Vector2.Distance(Position, Bluuh1);
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Nudge_Distance = 20;
                 Blood_Colour = new Color(128, 0, 0);
@@ -80,13 +80,13 @@ namespace Ranger
                 // Counter_Max = 1 and Speed 6 make this a fast mover with a fast animation.
                 Speed = 6;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 12, Position.Y - 60, 0);
-                SQUARE.Max = new Vector3(Position.X + 21, Position.Y + 57, 0);
+                Hit_Box.Min = new Vector3(Position.X - 12, Position.Y - 60, 0);
+                Hit_Box.Max = new Vector3(Position.X + 21, Position.Y + 57, 0);
                 Counter_Max = 1;
                 Death_Offset = 45;
-                Vector2 Bluuh2 = Position + new Vector2(0, -20);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh2)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh2);
+                Vector2 Blood_Point = Position + new Vector2(0, -20);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -96,8 +96,8 @@ namespace Ranger
                 Life = 1;
                 Speed = 3;
                 Frame_Max = 5;
-                SQUARE.Min = new Vector3(Position.X - 4, Position.Y - 57, 0);
-                SQUARE.Max = new Vector3(Position.X + 32, Position.Y + 54, 0);
+                Hit_Box.Min = new Vector3(Position.X - 4, Position.Y - 57, 0);
+                Hit_Box.Max = new Vector3(Position.X + 32, Position.Y + 54, 0);
                 // Counter_Max 0 means the counter limit is reached at once, so the frame can step
                 // on every check.
                 Counter_Max = 0;
@@ -106,9 +106,9 @@ namespace Ranger
                 Jump_Counter_Max = 30;
                 // Starts full, so a Jumper waits a whole Jump_Counter_Max before its first jump.
                 Jump_Counter = Jump_Counter_Max;
-                Vector2 Bluuh3 = Position + new Vector2(12, -17);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh3)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh3);
+                Vector2 Blood_Point = Position + new Vector2(12, -17);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -118,13 +118,13 @@ namespace Ranger
                 Life = 1;
                 Speed = 3;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 6, Position.Y - 47, 0);
-                SQUARE.Max = new Vector3(Position.X + 26, Position.Y + 42, 0);
+                Hit_Box.Min = new Vector3(Position.X - 6, Position.Y - 47, 0);
+                Hit_Box.Max = new Vector3(Position.X + 26, Position.Y + 42, 0);
                 Counter_Max = 1;
                 Death_Offset = 25;
-                Vector2 Bluuh4 = Position + new Vector2(2, -15);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh4)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh4);
+                Vector2 Blood_Point = Position + new Vector2(2, -15);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -134,8 +134,8 @@ namespace Ranger
                 Life = 2;
                 Speed = 8;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 57, Position.Y - 41, 0);
-                SQUARE.Max = new Vector3(Position.X + 29, Position.Y + 41, 0);
+                Hit_Box.Min = new Vector3(Position.X - 57, Position.Y - 41, 0);
+                Hit_Box.Max = new Vector3(Position.X + 29, Position.Y + 41, 0);
                 Counter_Max = 0;
                 Death_Offset = 0;
                 Is_Running = false;
@@ -143,9 +143,9 @@ namespace Ranger
                 // them does not move in step.
                 Run_Counter_Max = MyMath.GetRandomInteger(50, 150);
                 Run_Counter = Run_Counter_Max;
-                Vector2 Bluuh5 = Position + new Vector2(-5, -30);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh5)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh5);
+                Vector2 Blood_Point = Position + new Vector2(-5, -30);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Nudge_Distance = 15;
                 Blood_Colour = new Color(128, 0, 0);
@@ -156,15 +156,15 @@ namespace Ranger
                 Life = 3;
                 Speed = 1;
                 Frame_Max = 5;
-                SQUARE.Min = new Vector3(Position.X - 38, Position.Y - 31, 0);
-                SQUARE.Max = new Vector3(Position.X + 39, Position.Y + 45, 0);
+                Hit_Box.Min = new Vector3(Position.X - 38, Position.Y - 31, 0);
+                Hit_Box.Max = new Vector3(Position.X + 39, Position.Y + 45, 0);
                 Counter_Max = 2;
                 Death_Offset = 0;
                 // Eye and Goyle start with their animation running upward.
                 Anim_Up = true;
-                Vector2 Bluuh6 = Position + new Vector2(-20, -3);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh6)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh6);
+                Vector2 Blood_Point = Position + new Vector2(-20, -3);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Nudge_Distance = 15;
                 Blood_Colour = new Color(128, 0, 0);
@@ -175,14 +175,14 @@ namespace Ranger
                 Life = 4;
                 Speed = 0.5f;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 33, Position.Y - 37, 0);
-                SQUARE.Max = new Vector3(Position.X + 42, Position.Y + 94, 0);
+                Hit_Box.Min = new Vector3(Position.X - 33, Position.Y - 37, 0);
+                Hit_Box.Max = new Vector3(Position.X + 42, Position.Y + 94, 0);
                 Counter_Max = 4;
                 // Tree's blood point is straight below the origin (0,38). That gives an angle of
                 // 180 degrees and a distance of 38.
-                Vector2 Bluuh7 = Position + new Vector2(0, 38);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh7)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh7);
+                Vector2 Blood_Point = Position + new Vector2(0, 38);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Nudge_Distance = 10;
                 Blood_Colour = new Color(128, 0, 0);
@@ -193,13 +193,13 @@ namespace Ranger
                 Life = 7;
                 Speed = 2.5f;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 48, Position.Y - 153, 0);
-                SQUARE.Max = new Vector3(Position.X + 33, Position.Y + 145, 0);
+                Hit_Box.Min = new Vector3(Position.X - 48, Position.Y - 153, 0);
+                Hit_Box.Max = new Vector3(Position.X + 33, Position.Y + 145, 0);
                 Counter_Max = 4;
                 Death_Offset = 150;
-                Vector2 Bluuh8 = Position + new Vector2(-17, -51);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh8)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh8);
+                Vector2 Blood_Point = Position + new Vector2(-17, -51);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Fall_Speed = 0;
                 // Hit_Ground is larger for heavy types (Giant 25, Troll 50) than the usual 3.
                 Hit_Ground = 25;
@@ -212,16 +212,16 @@ namespace Ranger
                 Life = 1;
                 Speed = 4;
                 Frame_Max = 10;
-                SQUARE.Min = new Vector3(Position.X - 43, Position.Y - 13, 0);
-                SQUARE.Max = new Vector3(Position.X + 45, Position.Y + 22, 0);
+                Hit_Box.Min = new Vector3(Position.X - 43, Position.Y - 13, 0);
+                Hit_Box.Max = new Vector3(Position.X + 45, Position.Y + 22, 0);
                 Counter_Max = 1;
                 Death_Offset = 0;
                 Anim_Up = true;
                 // The offset (1,1) gives an angle of 135 degrees and a distance of about 1.41. The
                 // blood source sits almost on the origin.
-                Vector2 Bluuh9 = Position + new Vector2(1, 1);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh9)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh9);
+                Vector2 Blood_Point = Position + new Vector2(1, 1);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -231,13 +231,13 @@ namespace Ranger
                 Life = 1;
                 Speed = 6;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 12, Position.Y - 48, 0);
-                SQUARE.Max = new Vector3(Position.X + 26, Position.Y + 54, 0);
+                Hit_Box.Min = new Vector3(Position.X - 12, Position.Y - 48, 0);
+                Hit_Box.Max = new Vector3(Position.X + 26, Position.Y + 54, 0);
                 Counter_Max = 1;
                 Death_Offset = 50;
-                Vector2 Bluuh10 = Position + new Vector2(0, -10);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh10)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh10);
+                Vector2 Blood_Point = Position + new Vector2(0, -10);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Nudge_Distance = 20;
                 Blood_Colour = new Color(128, 0, 0);
@@ -250,12 +250,12 @@ namespace Ranger
                 Life = 1;
                 Speed = 2;
                 Frame_Max = 9;
-                SQUARE.Min = new Vector3(Position.X - 7, Position.Y - 58, 0);
-                SQUARE.Max = new Vector3(Position.X + 23, Position.Y + 60, 0);
+                Hit_Box.Min = new Vector3(Position.X - 7, Position.Y - 58, 0);
+                Hit_Box.Max = new Vector3(Position.X + 23, Position.Y + 60, 0);
                 Counter_Max = 3;
-                Vector2 Bluuh11 = Position + new Vector2(0, -11);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh11)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh11);
+                Vector2 Blood_Point = Position + new Vector2(0, -11);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Blood_Colour = new Color(128, 0, 0);
             }
             // Gremlin and Skeleton begin their own if chains. Each enemy has only one type, so at
@@ -266,17 +266,17 @@ namespace Ranger
                 Life = 1;
                 Speed = 10;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 163, Position.Y - 100, 0);
-                SQUARE.Max = new Vector3(Position.X + 50, Position.Y - 7, 0);
-                // MISS is a second box, separate from SQUARE. Gremlin, Skeleton, the Knights and
+                Hit_Box.Min = new Vector3(Position.X - 163, Position.Y - 100, 0);
+                Hit_Box.Max = new Vector3(Position.X + 50, Position.Y - 7, 0);
+                // Miss_Box is a second box, separate from Hit_Box. Gremlin, Skeleton, the Knights and
                 // Troll set it. For the other types it stays all zero.
-                MISS.Min = new Vector3(Position.X - 90, Position.Y - 7, 0);
-                MISS.Max = new Vector3(Position.X + 50, Position.Y + 137, 0);
+                Miss_Box.Min = new Vector3(Position.X - 90, Position.Y - 7, 0);
+                Miss_Box.Max = new Vector3(Position.X + 50, Position.Y + 137, 0);
                 Counter_Max = 2;
                 Death_Offset = 150;
-                Vector2 Bluuh12 = Position + new Vector2(-141, -30);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh12)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh12);
+                Vector2 Blood_Point = Position + new Vector2(-141, -30);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 5;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -286,15 +286,15 @@ namespace Ranger
                 Life = 1;
                 Speed = 0.4f;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 17, Position.Y - 80, 0);
-                SQUARE.Max = new Vector3(Position.X + 9, Position.Y - 59, 0);
-                MISS.Min = new Vector3(Position.X - 17, Position.Y - 59, 0);
-                MISS.Max = new Vector3(Position.X + 17, Position.Y + 80, 0);
+                Hit_Box.Min = new Vector3(Position.X - 17, Position.Y - 80, 0);
+                Hit_Box.Max = new Vector3(Position.X + 9, Position.Y - 59, 0);
+                Miss_Box.Min = new Vector3(Position.X - 17, Position.Y - 59, 0);
+                Miss_Box.Max = new Vector3(Position.X + 17, Position.Y + 80, 0);
                 Counter_Max = 10;
                 Death_Offset = 70;
-                Vector2 Bluuh13 = Position + new Vector2(-13, -68);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh13)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh13);
+                Vector2 Blood_Point = Position + new Vector2(-13, -68);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -304,12 +304,12 @@ namespace Ranger
                 Life = 1;
                 Speed = 15;
                 Frame_Max = 3;
-                SQUARE.Min = new Vector3(Position.X - 56, Position.Y + 6, 0);
-                SQUARE.Max = new Vector3(Position.X + 67, Position.Y + 20, 0);
+                Hit_Box.Min = new Vector3(Position.X - 56, Position.Y + 6, 0);
+                Hit_Box.Max = new Vector3(Position.X + 67, Position.Y + 20, 0);
                 Counter_Max = 0;
-                Vector2 Bluuh14 = Position + new Vector2(-33, 13);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh14)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh14);
+                Vector2 Blood_Point = Position + new Vector2(-33, 13);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Blood_Colour = new Color(128, 0, 0);
                 // A random angle from -135 to -45 degrees gives a leftward heading, between
                 // up-left and down-left. It is scaled to Speed, so its length is 15.
@@ -326,12 +326,12 @@ namespace Ranger
                 Speed = 0.5f;
                 // Spider has a single frame, so Frame is also 0.
                 Frame_Max = 0;
-                SQUARE.Min = new Vector3(Position.X - 10, Position.Y - 23, 0);
-                SQUARE.Max = new Vector3(Position.X + 23, Position.Y + 29, 0);
+                Hit_Box.Min = new Vector3(Position.X - 10, Position.Y - 23, 0);
+                Hit_Box.Max = new Vector3(Position.X + 23, Position.Y + 29, 0);
                 Counter_Max = 0;
-                Vector2 Bluuh15 = Position + new Vector2(-33, 13);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh15)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh15);
+                Vector2 Blood_Point = Position + new Vector2(-33, 13);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Blood_Colour = new Color(128, 0, 0);
             }
             else if (type == enemy_type.Knight_A)
@@ -340,15 +340,15 @@ namespace Ranger
                 Life = 1;
                 Speed = 5;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 30, Position.Y - 53, 0);
-                SQUARE.Max = new Vector3(Position.X + 16, Position.Y + 6, 0);
-                MISS.Min = new Vector3(Position.X - 30, Position.Y - 82, 0);
-                MISS.Max = new Vector3(Position.X + 16, Position.Y + 76, 0);
+                Hit_Box.Min = new Vector3(Position.X - 30, Position.Y - 53, 0);
+                Hit_Box.Max = new Vector3(Position.X + 16, Position.Y + 6, 0);
+                Miss_Box.Min = new Vector3(Position.X - 30, Position.Y - 82, 0);
+                Miss_Box.Max = new Vector3(Position.X + 16, Position.Y + 76, 0);
                 Counter_Max = 3;
                 Death_Offset = 70;
-                Vector2 Bluuh16 = Position + new Vector2(-11, -39);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh16)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh16);
+                Vector2 Blood_Point = Position + new Vector2(-11, -39);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -358,15 +358,15 @@ namespace Ranger
                 Life = 1;
                 Speed = 5;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 29, Position.Y - 39, 0);
-                SQUARE.Max = new Vector3(Position.X + 17, Position.Y + 20, 0);
-                MISS.Min = new Vector3(Position.X - 29, Position.Y - 68, 0);
-                MISS.Max = new Vector3(Position.X + 17, Position.Y + 90, 0);
+                Hit_Box.Min = new Vector3(Position.X - 29, Position.Y - 39, 0);
+                Hit_Box.Max = new Vector3(Position.X + 17, Position.Y + 20, 0);
+                Miss_Box.Min = new Vector3(Position.X - 29, Position.Y - 68, 0);
+                Miss_Box.Max = new Vector3(Position.X + 17, Position.Y + 90, 0);
                 Counter_Max = 3;
                 Death_Offset = 80;
-                Vector2 Bluuh17 = Position + new Vector2(-12, -21);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh17)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh17);
+                Vector2 Blood_Point = Position + new Vector2(-12, -21);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);                
             }
@@ -376,15 +376,15 @@ namespace Ranger
                 Life = 1;
                 Speed = 1.3f;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 8, Position.Y - 81, 0);
-                SQUARE.Max = new Vector3(Position.X + 38, Position.Y - 56, 0);
-                MISS.Min = new Vector3(Position.X - 8, Position.Y - 56, 0);
-                MISS.Max = new Vector3(Position.X + 38, Position.Y + 73, 0);
+                Hit_Box.Min = new Vector3(Position.X - 8, Position.Y - 81, 0);
+                Hit_Box.Max = new Vector3(Position.X + 38, Position.Y - 56, 0);
+                Miss_Box.Min = new Vector3(Position.X - 8, Position.Y - 56, 0);
+                Miss_Box.Max = new Vector3(Position.X + 38, Position.Y + 73, 0);
                 Counter_Max = 5;
                 Death_Offset = 70;
-                Vector2 Bluuh18 = Position + new Vector2(3, -76);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh18)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh18);
+                Vector2 Blood_Point = Position + new Vector2(3, -76);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Hit_Ground = 3;
                 Blood_Colour = new Color(128, 0, 0);
             }
@@ -395,15 +395,15 @@ namespace Ranger
                 Life = 14;
                 Speed = 0.75f;
                 Frame_Max = 14;
-                SQUARE.Min = new Vector3(Position.X - 61, Position.Y - 110, 0);
-                SQUARE.Max = new Vector3(Position.X + 64, Position.Y + 139, 0);
-                MISS.Min = new Vector3(Position.X - 61, Position.Y - 182, 0);
-                MISS.Max = new Vector3(Position.X + 64, Position.Y - 110, 0);
+                Hit_Box.Min = new Vector3(Position.X - 61, Position.Y - 110, 0);
+                Hit_Box.Max = new Vector3(Position.X + 64, Position.Y + 139, 0);
+                Miss_Box.Min = new Vector3(Position.X - 61, Position.Y - 182, 0);
+                Miss_Box.Max = new Vector3(Position.X + 64, Position.Y - 110, 0);
                 Counter_Max = 16;
                 Death_Offset = 125;
-                Vector2 Bluuh19 = Position + new Vector2(-61, -92);
-                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Bluuh19)));
-                Blood_Distance = Vector2.Distance(Position, Bluuh19);
+                Vector2 Blood_Point = Position + new Vector2(-61, -92);
+                Blood_Angle = MathHelper.ToDegrees(MyMath.GetAngle(MyMath.PointTo(Position, Blood_Point)));
+                Blood_Distance = Vector2.Distance(Position, Blood_Point);
                 Fall_Speed = 0;
                 Hit_Ground = 50;
                 Nudge_Distance = 5;

@@ -136,7 +136,7 @@ namespace Ranger
         float Rank_Factor;
         float Credit_Y;
 
-        Vector2 Unit;
+        Vector2 Tip_Position;
         Vector2 Shake;
         Vector2 Direction;
         Vector2 Quiver_Position;

@@ -67,10 +67,10 @@ namespace Ranger
                     // The tip sits half the arrow image's height ahead of Position. For Chaos it
                     // follows the spin angle, otherwise the flight heading.
                     if (Arrow[a].Special == special.Chaos)
-                        Unit = Arrow[a].Position + MyMath.GetVector(MathHelper.ToRadians(Arrow[a].Spin)) * image_arrow.Height / 2;
+                        Tip_Position = Arrow[a].Position + MyMath.GetVector(MathHelper.ToRadians(Arrow[a].Spin)) * image_arrow.Height / 2;
                     else
-                        Unit = Arrow[a].Position + MyMath.GetVector(MyMath.GetAngle(Arrow[a].Direction)) * image_arrow.Height / 2;
-                    Arrow[a].Tip.Center = new Vector3(Unit.X, Unit.Y, 0);
+                        Tip_Position = Arrow[a].Position + MyMath.GetVector(MyMath.GetAngle(Arrow[a].Direction)) * image_arrow.Height / 2;
+                    Arrow[a].Tip.Center = new Vector3(Tip_Position.X, Tip_Position.Y, 0);
                 }
 
                 //Add Stuff
@@ -290,18 +290,18 @@ namespace Ranger
                     for (int b = 0; b < Enemy.Count; b++)
                         if (!Enemy[b].Is_Dying && (Arrow[a].Special == special.None || Enemy[b].Black_Counter == 0) && !Enemy[b].Is_Growing)
                         {
-                            if (Arrow[a].Tip.Intersects(Enemy[b].SQUARE))
+                            if (Arrow[a].Tip.Intersects(Enemy[b].Hit_Box))
                             {
                                 Arrow_Hit(ref a, b);
                                 break;
                             }
                             else if (Enemy[b].Type == enemy_type.Gremlin || Enemy[b].Type == enemy_type.Skeleton || Enemy[b].Type == enemy_type.Knight_A || Enemy[b].Type == enemy_type.Knight_B || Enemy[b].Type == enemy_type.Knight_C || Enemy[b].Type == enemy_type.Troll)
                             {
-                                // These enemy types have a MISS box outside their hit box. A plain
+                                // These enemy types have a Miss_Box outside their Hit_Box. A plain
                                 // arrow without a modifier glances off it: it spawns a flak
                                 // particle, counts as a miss, and is removed. Magic or modifier
                                 // arrows hit the enemy anyway.
-                                if (Arrow[a].Tip.Intersects(Enemy[b].MISS))
+                                if (Arrow[a].Tip.Intersects(Enemy[b].Miss_Box))
                                 {
                                     if (Arrow[a].Special != special.None || Arrow[a].Instant != instant.None)
                                     {
@@ -573,7 +573,7 @@ namespace Ranger
                 Enemy[e].Black_Counter = Enemy[e].Black_Counter_Max;
 
                 //Draw Arc From Enemy To Off Screen
-                Lightning.Add(new lightning(Enemy[e].SQUARE.Min.X + (Enemy[e].SQUARE.Max.X - Enemy[e].SQUARE.Min.X) / 2, 10, 5));
+                Lightning.Add(new lightning(Enemy[e].Hit_Box.Min.X + (Enemy[e].Hit_Box.Max.X - Enemy[e].Hit_Box.Min.X) / 2, 10, 5));
                 // Lightning_Pause is set to 5 after each lightning hit.
                 Lightning_Pause = 5;
 

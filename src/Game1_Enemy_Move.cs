@@ -457,90 +457,90 @@ namespace Ranger {
                         Enemy_Nudge_Walk(i);
                     }
 
-                    //UPDATE SQUARE
+                    //UPDATE HIT BOX
                     if (Enemy[i].Type == enemy_type.Regular) {
                         // The hit boxes are offsets from Position and are rebuilt only while the
                         // enemy lives. A dying enemy keeps its last box.
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 40, Enemy[i].Position.Y - 60, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X - 6, Enemy[i].Position.Y + 55, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 40, Enemy[i].Position.Y - 60, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X - 6, Enemy[i].Position.Y + 55, 0);
                     } else if (Enemy[i].Type == enemy_type.Runner) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 12, Enemy[i].Position.Y - 60, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 21, Enemy[i].Position.Y + 57, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 12, Enemy[i].Position.Y - 60, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 21, Enemy[i].Position.Y + 57, 0);
                     } else if (Enemy[i].Type == enemy_type.Jumper) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 4, Enemy[i].Position.Y - 57, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 32, Enemy[i].Position.Y + 54, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 4, Enemy[i].Position.Y - 57, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 32, Enemy[i].Position.Y + 54, 0);
                     } else if (Enemy[i].Type == enemy_type.Sneaker) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 6, Enemy[i].Position.Y - 47, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 26, Enemy[i].Position.Y + 42, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 6, Enemy[i].Position.Y - 47, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 26, Enemy[i].Position.Y + 42, 0);
                     } else if (Enemy[i].Type == enemy_type.Creeper) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 57, Enemy[i].Position.Y - 41, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 29, Enemy[i].Position.Y + 41, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 57, Enemy[i].Position.Y - 41, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 29, Enemy[i].Position.Y + 41, 0);
                     } else if (Enemy[i].Type == enemy_type.Eye) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 38, Enemy[i].Position.Y - 31, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 39, Enemy[i].Position.Y + 45, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 38, Enemy[i].Position.Y - 31, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 39, Enemy[i].Position.Y + 45, 0);
                     } else if (Enemy[i].Type == enemy_type.Tree) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 33, Enemy[i].Position.Y - 37, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 42, Enemy[i].Position.Y + 94, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 33, Enemy[i].Position.Y - 37, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 42, Enemy[i].Position.Y + 94, 0);
                     } else if (Enemy[i].Type == enemy_type.Giant) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 48, Enemy[i].Position.Y - 153, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 33, Enemy[i].Position.Y + 145, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 48, Enemy[i].Position.Y - 153, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 33, Enemy[i].Position.Y + 145, 0);
                     } else if (Enemy[i].Type == enemy_type.Goyle) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 43, Enemy[i].Position.Y - 13, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 45, Enemy[i].Position.Y + 22, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 43, Enemy[i].Position.Y - 13, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 45, Enemy[i].Position.Y + 22, 0);
                     } else if (Enemy[i].Type == enemy_type.Plant) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 12, Enemy[i].Position.Y - 48, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 26, Enemy[i].Position.Y + 54, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 12, Enemy[i].Position.Y - 48, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 26, Enemy[i].Position.Y + 54, 0);
                     } else if (Enemy[i].Type == enemy_type.Mush) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 7, Enemy[i].Position.Y - 58, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 23, Enemy[i].Position.Y + 60, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 7, Enemy[i].Position.Y - 58, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 23, Enemy[i].Position.Y + 60, 0);
                     } else if (Enemy[i].Type == enemy_type.Gremlin) {
-                        // The Gremlin, Skeleton, Knights and Troll also get a MISS box beside the
-                        // SQUARE. The saw test above accepts either box.
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 163, Enemy[i].Position.Y - 100, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 50, Enemy[i].Position.Y - 7, 0);
-                        Enemy[i].MISS.Min = new Vector3(Enemy[i].Position.X - 90, Enemy[i].Position.Y - 7, 0);
-                        Enemy[i].MISS.Max = new Vector3(Enemy[i].Position.X + 50, Enemy[i].Position.Y + 137, 0);
+                        // The Gremlin, Skeleton, Knights and Troll also get a Miss_Box beside the
+                        // Hit_Box. The saw test above accepts either box.
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 163, Enemy[i].Position.Y - 100, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 50, Enemy[i].Position.Y - 7, 0);
+                        Enemy[i].Miss_Box.Min = new Vector3(Enemy[i].Position.X - 90, Enemy[i].Position.Y - 7, 0);
+                        Enemy[i].Miss_Box.Max = new Vector3(Enemy[i].Position.X + 50, Enemy[i].Position.Y + 137, 0);
                     } else if (Enemy[i].Type == enemy_type.Skeleton) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 17, Enemy[i].Position.Y - 80, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 9, Enemy[i].Position.Y - 59, 0);
-                        Enemy[i].MISS.Min = new Vector3(Enemy[i].Position.X - 17, Enemy[i].Position.Y - 59, 0);
-                        Enemy[i].MISS.Max = new Vector3(Enemy[i].Position.X + 17, Enemy[i].Position.Y + 80, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 17, Enemy[i].Position.Y - 80, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 9, Enemy[i].Position.Y - 59, 0);
+                        Enemy[i].Miss_Box.Min = new Vector3(Enemy[i].Position.X - 17, Enemy[i].Position.Y - 59, 0);
+                        Enemy[i].Miss_Box.Max = new Vector3(Enemy[i].Position.X + 17, Enemy[i].Position.Y + 80, 0);
                     } else if (Enemy[i].Type == enemy_type.Fly) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 56, Enemy[i].Position.Y + 6, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 67, Enemy[i].Position.Y + 20, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 56, Enemy[i].Position.Y + 6, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 67, Enemy[i].Position.Y + 20, 0);
                     } else if (Enemy[i].Type == enemy_type.Spider) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 10, Enemy[i].Position.Y - 23, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 23, Enemy[i].Position.Y + 29, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 10, Enemy[i].Position.Y - 23, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 23, Enemy[i].Position.Y + 29, 0);
                     } else if (Enemy[i].Type == enemy_type.Knight_A) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 25, Enemy[i].Position.Y - 63, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 29, Enemy[i].Position.Y + 7, 0);
-                        Enemy[i].MISS.Min = new Vector3(Enemy[i].Position.X - 25, Enemy[i].Position.Y - 90, 0);
-                        Enemy[i].MISS.Max = new Vector3(Enemy[i].Position.X + 29, Enemy[i].Position.Y + 84, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 25, Enemy[i].Position.Y - 63, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 29, Enemy[i].Position.Y + 7, 0);
+                        Enemy[i].Miss_Box.Min = new Vector3(Enemy[i].Position.X - 25, Enemy[i].Position.Y - 90, 0);
+                        Enemy[i].Miss_Box.Max = new Vector3(Enemy[i].Position.X + 29, Enemy[i].Position.Y + 84, 0);
                     } else if (Enemy[i].Type == enemy_type.Knight_B) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 29, Enemy[i].Position.Y - 48, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 25, Enemy[i].Position.Y + 23, 0);
-                        Enemy[i].MISS.Min = new Vector3(Enemy[i].Position.X - 29, Enemy[i].Position.Y - 74, 0);
-                        Enemy[i].MISS.Max = new Vector3(Enemy[i].Position.X + 25, Enemy[i].Position.Y + 100, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 29, Enemy[i].Position.Y - 48, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 25, Enemy[i].Position.Y + 23, 0);
+                        Enemy[i].Miss_Box.Min = new Vector3(Enemy[i].Position.X - 29, Enemy[i].Position.Y - 74, 0);
+                        Enemy[i].Miss_Box.Max = new Vector3(Enemy[i].Position.X + 25, Enemy[i].Position.Y + 100, 0);
                     } else if (Enemy[i].Type == enemy_type.Knight_C) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 8, Enemy[i].Position.Y - 87, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 46, Enemy[i].Position.Y - 58, 0);
-                        Enemy[i].MISS.Min = new Vector3(Enemy[i].Position.X - 8, Enemy[i].Position.Y - 58, 0);
-                        Enemy[i].MISS.Max = new Vector3(Enemy[i].Position.X + 46, Enemy[i].Position.Y + 80, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 8, Enemy[i].Position.Y - 87, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 46, Enemy[i].Position.Y - 58, 0);
+                        Enemy[i].Miss_Box.Min = new Vector3(Enemy[i].Position.X - 8, Enemy[i].Position.Y - 58, 0);
+                        Enemy[i].Miss_Box.Max = new Vector3(Enemy[i].Position.X + 46, Enemy[i].Position.Y + 80, 0);
                     } else if (Enemy[i].Type == enemy_type.Troll) {
-                        Enemy[i].SQUARE.Min = new Vector3(Enemy[i].Position.X - 61, Enemy[i].Position.Y - 110, 0);
-                        Enemy[i].SQUARE.Max = new Vector3(Enemy[i].Position.X + 64, Enemy[i].Position.Y + 139, 0);
-                        Enemy[i].MISS.Min = new Vector3(Enemy[i].Position.X - 61, Enemy[i].Position.Y - 182, 0);
-                        Enemy[i].MISS.Max = new Vector3(Enemy[i].Position.X + 64, Enemy[i].Position.Y - 110, 0);
+                        Enemy[i].Hit_Box.Min = new Vector3(Enemy[i].Position.X - 61, Enemy[i].Position.Y - 110, 0);
+                        Enemy[i].Hit_Box.Max = new Vector3(Enemy[i].Position.X + 64, Enemy[i].Position.Y + 139, 0);
+                        Enemy[i].Miss_Box.Min = new Vector3(Enemy[i].Position.X - 61, Enemy[i].Position.Y - 182, 0);
+                        Enemy[i].Miss_Box.Max = new Vector3(Enemy[i].Position.X + 64, Enemy[i].Position.Y - 110, 0);
                     }
 
                     //SAW HIT DETECTION
                     for (int j = 0; j < Saw.Count; j++) {
-                        // A saw counts as touching when its circle meets the SQUARE box, or, for
-                        // the Gremlin, Skeleton, the three Knights and the Troll, their MISS box
+                        // A saw counts as touching when its circle meets the Hit_Box, or, for
+                        // the Gremlin, Skeleton, the three Knights and the Troll, their Miss_Box
                         // too. A saw is ignored once dead, and the enemy is ignored while
                         // Saw_Counter is above zero. Without that counter one saw would hit the
                         // same enemy on every frame it overlaps.
-                        if (!Saw[j].Is_Dead && Enemy[i].Saw_Counter == 0 && (Saw[j].CIRCLE.Intersects(Enemy[i].SQUARE) || ((Enemy[i].Type == enemy_type.Gremlin || Enemy[i].Type == enemy_type.Skeleton || Enemy[i].Type == enemy_type.Knight_A || Enemy[i].Type == enemy_type.Knight_B || Enemy[i].Type == enemy_type.Knight_C || Enemy[i].Type == enemy_type.Troll) && Saw[j].CIRCLE.Intersects(Enemy[i].MISS)))) {
+                        if (!Saw[j].Is_Dead && Enemy[i].Saw_Counter == 0 && (Saw[j].Hit_Circle.Intersects(Enemy[i].Hit_Box) || ((Enemy[i].Type == enemy_type.Gremlin || Enemy[i].Type == enemy_type.Skeleton || Enemy[i].Type == enemy_type.Knight_A || Enemy[i].Type == enemy_type.Knight_B || Enemy[i].Type == enemy_type.Knight_C || Enemy[i].Type == enemy_type.Troll) && Saw[j].Hit_Circle.Intersects(Enemy[i].Miss_Box)))) {
                             // A flaming saw passes 5 to Enemy_Hit where a plain saw passes 1. The
                             // first argument is -1 on both paths.
                             if (Saw[j].Is_Flaming) Enemy_Hit(-1, i, 5);

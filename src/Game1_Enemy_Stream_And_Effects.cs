@@ -37,18 +37,18 @@ namespace Ranger
 						{
 							// Hardcore wave rollover shuffles the 18 enemy types into a fresh
 							// random order. Each type appears exactly once in Survival.Enemies.
-							List<int> ab = new List<int>();
+							List<int> temp = new List<int>();
 							for (int i = 0; i < 18; i += 1)
 							{
-								ab.Add(i);
+								temp.Add(i);
 							}
 							for (int i = 0; i < 18; i += 1)
 							{
 								// The pick comes from the shrinking pool, so no type is repeated
 								// in the order.
-								RND = MyMath.GetRandomInteger(0, ab.Count - 1);
-								Survival.Enemies[i] = ab[RND];
-								ab.RemoveAt(RND);
+								RND = MyMath.GetRandomInteger(0, temp.Count - 1);
+								Survival.Enemies[i] = temp[RND];
+								temp.RemoveAt(RND);
 							}
 							Survival.Counter = 0;
 							// Each hardcore wave cuts the spawn interval bounds by 30%. For
@@ -196,10 +196,10 @@ namespace Ranger
 								else if (Enemy[Enemy.Count - 1].Type == enemy_type.Mush || Enemy[Enemy.Count - 1].Type == enemy_type.Fly || Enemy[Enemy.Count - 1].Type == enemy_type.Spider)
 									Enemy[Enemy.Count - 1].Floor = 720 + Enemy[Enemy.Count - 1].Frames[0].Height;
 								else Enemy[Enemy.Count - 1].Floor = Enemy[Enemy.Count - 1].Position.Y;
-								// Layout S is a percent of screen width. For example, 25 places
+								// Layout X is a percent of screen width. For example, 25 places
 								// the enemy at x = 320.
 								if (Enemy[Enemy.Count - 1].Type == enemy_type.Plant || Enemy[Enemy.Count - 1].Type == enemy_type.Mush || Enemy[Enemy.Count - 1].Type == enemy_type.Spider)
-									Enemy[Enemy.Count - 1].Position.X = Pit[Enemy_Second].Monster[i].S / 100f * 1280f;
+									Enemy[Enemy.Count - 1].Position.X = Pit[Enemy_Second].Monster[i].X / 100f * 1280f;
 								else Enemy[Enemy.Count - 1].Position.X = 1280 + Enemy[Enemy.Count - 1].Frames[0].Width / 2;
 							}
 							// The sort and the powerup roll run only when this column actually

@@ -344,7 +344,7 @@ namespace Ranger
                 spriteBatch.Draw(image_elf_large[Elf.Intro_Frame], Vector2.Lerp(Elf.Finish, Elf.Start, Elf.Intro_Time / Elf.Intro_Time_Max), null, Color.White, MathHelper.ToRadians(Elf.Angle - 90), new Vector2(image_elf_large[Elf.Intro_Frame].Width / 2, image_elf_large[Elf.Intro_Frame].Height / 2), MathHelper.Lerp(0.276f, 1, Elf.Intro_Time / Elf.Intro_Time_Max), 0, 0);
 
             // health bar
-            if (!Tutorial.Active || (Tutorial.Stage == 6 && (!Tutorial.Showing_Escape || Tutorial.Flash < Tutorial.FlashMax / 2)))
+            if (!Tutorial.Active || (Tutorial.Stage == 6 && (!Tutorial.Showing_Escape || Tutorial.Flash < Tutorial.Flash_Max / 2)))
             {
                 // There is a 1 px white border around a black inset. The fill starts at x 540 and
                 // is Life * 200 px wide, so Life is read as 0..1. Life 0.5 gives 100 px.
@@ -368,7 +368,7 @@ namespace Ranger
             if (Elf.Has_Dragon)
             {
                 // The dragon icon blinks while the tutorial points at it.
-                if (!Tutorial.Active || !Tutorial.Showing_Dragon || Tutorial.Flash < Tutorial.FlashMax / 2)
+                if (!Tutorial.Active || !Tutorial.Showing_Dragon || Tutorial.Flash < Tutorial.Flash_Max / 2)
                 {
                     // As Dragon_Counter runs to its max, the icon drops from y 150 to 360 and
                     // grows from scale 1 to 5.

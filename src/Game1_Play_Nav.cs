@@ -401,10 +401,7 @@ namespace Ranger
 															{
 																Elf.Special_Count++;
 
-																Vector2 origin = Vector2.Zero;
-																Vector2 position = Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60;
-
-																Vortex_Add(origin, position, Color.LightGreen);
+																Vortex_Add(Vector2.Zero, Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60, Color.LightGreen);
 															}
 
 															if (Elf.Special_Count == Powerup_Build && Vortex.Count == 0)
@@ -470,10 +467,7 @@ namespace Ranger
 															{
 																Elf.Special_Count++;
 
-																Vector2 origin = Vector2.Zero;
-																Vector2 position = Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60;
-
-																Vortex_Add(origin, position, Color.Red);
+																Vortex_Add(Vector2.Zero, Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60, Color.Red);
 															}
 
 															if (Elf.Special_Count == Powerup_Build && Vortex.Count == 0)
@@ -533,10 +527,7 @@ namespace Ranger
 															{
 																Elf.Special_Count++;
 
-																Vector2 origin = Vector2.Zero;
-																Vector2 position = Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60;
-
-																Vortex_Add(origin, position, Color.SkyBlue);
+																Vortex_Add(Vector2.Zero, Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60, Color.SkyBlue);
 															}
 
 															if (Elf.Special_Count == Powerup_Build && Vortex.Count == 0)
@@ -596,10 +587,7 @@ namespace Ranger
 															{
 																Elf.Special_Count++;
 
-																Vector2 origin = Vector2.Zero;
-																Vector2 position = Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60;
-
-																Vortex_Add(origin, position, Color.Yellow);
+																Vortex_Add(Vector2.Zero, Elf.Position + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle - 90)) * 13 + MyMath.GetVector(MathHelper.ToRadians(Elf.Angle)) * 60, Color.Yellow);
 															}
 
 															if (Elf.Special_Count == Powerup_Build && Vortex.Count == 0)
@@ -936,7 +924,7 @@ namespace Ranger
 			if (Tutorial.Active == true)
 			{
 				Tutorial.Flash++;
-				if (Tutorial.Flash > Tutorial.FlashMax) Tutorial.Flash = 0;
+				if (Tutorial.Flash > Tutorial.Flash_Max) Tutorial.Flash = 0;
 
 				// Pulse advances only during tutorial stages before 5 and wraps at 360.
 				if (Tutorial.Stage < 5)

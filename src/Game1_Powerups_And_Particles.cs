@@ -269,7 +269,7 @@ namespace Ranger
             {
                 if (Elf.Chain > 1)
                 {
-                    if (!Tutorial.Active || (!Tutorial.Showing_Chain || Tutorial.Flash < Tutorial.FlashMax / 2))
+                    if (!Tutorial.Active || (!Tutorial.Showing_Chain || Tutorial.Flash < Tutorial.Flash_Max / 2))
                     {
                         // Text alpha is 255 when Chain_X reaches Chain_Left and 0 when it is 100
                         // pixels to the right. For example, at 50 pixels the alpha is 127.

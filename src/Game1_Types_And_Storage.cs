@@ -59,7 +59,7 @@ namespace Ranger
 		public bool Active, Powerup_Collected, Ending, Drop_Power;
 		public bool Know_Shoot, Know_Magic, Know_Chain, Know_Escape, Know_Dragon, Know_Combo;
 		public bool Showing_Chain, Showing_Escape, Showing_Dragon;
-		public int Button_Flash_Max = 8, Stage, Powerup, Button_Flash, FlashMax = 8, Flash, Invincible_Delay = 4 * 60, Show_Combo_Counter;
+		public int Button_Flash_Max = 8, Stage, Powerup, Button_Flash, Flash_Max = 8, Flash, Invincible_Delay = 4 * 60, Show_Combo_Counter;
 		public float Draw_Scale, Draw_Scale_Target, Shoot_Scale, Shoot_Scale_Target, Instant_Timer, Instant_Timer_Max = 15;
 		public Vector2 Position = new Vector2(640, 215);
 
@@ -136,7 +136,7 @@ namespace Ranger
 		public bool Is_Dead, Is_Flaming;
 		public float Rotation, Life, Cool;
 		public Vector2 Position;
-		public BoundingSphere CIRCLE;
+		public BoundingSphere Hit_Circle;
 		public float Life_Max = 2 * 60;
 		public float Cool_Max = 10 * 60;
 
@@ -145,10 +145,10 @@ namespace Ranger
 			Position = position;
 			Rotation = rotation;
 			Life = Life_Max;
-			CIRCLE.Center.X = Position.X;
-			CIRCLE.Center.Y = Position.Y;
-			CIRCLE.Center.Z = 0;
-			CIRCLE.Radius = 50;
+			Hit_Circle.Center.X = Position.X;
+			Hit_Circle.Center.Y = Position.Y;
+			Hit_Circle.Center.Z = 0;
+			Hit_Circle.Radius = 50;
 		}
 	}
 
@@ -355,13 +355,13 @@ namespace Ranger
 	class monster // The "monster" class holds data relating to individual monsters in the game.
 	{
 		public int Type;
-		public float Y, S;
+		public float Y, X;
 
-		public monster(int type, float y, float s)
+		public monster(int type, float y, float x)
 		{
 			Type = type;
 			Y = y;
-			S = s;
+			X = x;
 		}
 	}
 

@@ -25,7 +25,7 @@ namespace Ranger.Tests
                 for (int j = 0; j < image.Height; j++)
                     if (pixels[i + j * image.Width] != Color.White)
                         expected.Add((j, pixels[i + j * image.Width].G, pixels[i + j * image.Width].B));
-                Assert.Equal(expected, pits[i].Monster.ConvertAll(m => (m.Type, m.Y, m.S)));
+                Assert.Equal(expected, pits[i].Monster.ConvertAll(m => (m.Type, m.Y, m.X)));
                 if (first < 0 && expected.Count > 0) first = i;
             }
             Assert.True(first >= 0);
