@@ -34,7 +34,7 @@ namespace Ranger
         bool Uses_Data = true;
         bool DataLoaded;
         bool Signed_In;
-        Game1.SaveGameData savegamedata = new SaveGameData();
+        SaveGameData savegamedata = new SaveGameData();
         StorageDevice storagedevice;
         IAsyncResult iasyncresult;
         FileStream filestream;

@@ -446,7 +446,7 @@ namespace Ranger {
                         // The frame comes from the height above Floor: 5 on the ground, 0 at 100
                         // pixels or more. At 50 pixels up it is 2.5, truncated to 2.
                         Enemy[i].Frame = (int)MathHelper.Lerp(5, 0, (Enemy[i].Floor - Enemy[i].Position.Y) / 100);
-                        Enemy[i].Frame = (int)MathHelper.Clamp(Enemy[i].Frame, 0, 5);
+                        Enemy[i].Frame = MathHelper.Clamp(Enemy[i].Frame, 0, 5);
                     } else {
                         Enemy[i].Counter += 1;
                         if (Enemy[i].Counter > Enemy[i].Counter_Max) {

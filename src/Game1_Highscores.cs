@@ -227,7 +227,7 @@ namespace Ranger
                     {
                         // The dialog is pre-filled with the gamertag if the pad has a signed-in
                         // profile, otherwise "Player " plus the pad number.
-                        if ((object)(Gamer.SignedInGamers[(PlayerIndex)Primary_Pad]) == null)
+                        if (Gamer.SignedInGamers[(PlayerIndex)Primary_Pad] == null)
                             Highscore.Keyboard_Result = Guide.BeginShowKeyboardInput((PlayerIndex)Primary_Pad, "NEW HIGHSCORE!", "Enter Name", "Player " + Primary_Pad, null, null);
                         else
                             Highscore.Keyboard_Result = Guide.BeginShowKeyboardInput((PlayerIndex)Primary_Pad, "NEW HIGHSCORE!", "Enter Name", Gamer.SignedInGamers[(PlayerIndex)Primary_Pad].Gamertag, null, null);
@@ -243,9 +243,9 @@ namespace Ranger
                     string output = Guide.EndShowKeyboardInput(Highscore.Keyboard_Result);
                     // EndShowKeyboardInput returns null when the dialog is cancelled. The default
                     // name is then used instead of leaving the entry blank.
-                    if ((object)output == null)
+                    if (output == null)
                     {
-                        if ((object)(Gamer.SignedInGamers[(PlayerIndex)Primary_Pad]) == null)
+                        if (Gamer.SignedInGamers[(PlayerIndex)Primary_Pad] == null)
                             output = "Player " + Primary_Pad;
                         else
                             output = Gamer.SignedInGamers[(PlayerIndex)Primary_Pad].Gamertag;

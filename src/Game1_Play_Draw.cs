@@ -42,10 +42,10 @@ namespace Ranger
             spriteBatch.Begin(SpriteBlendMode.AlphaBlend);
             // The three backgrounds are spaced 1280 - 200 = 1080 px apart, so neighbours overlap
             // by 200 px. Fire_Screen_Counter scales only green and blue, so lower values tint the
-            // scene red. It is cast to byte, so it is expected to stay within 0..255.
-            spriteBatch.Draw(image_background[Back_List[Level.Back2]], new Vector2(Level.X + 1280 - 200, 0), new Color(255, (byte)Fire_Screen_Counter, (byte)Fire_Screen_Counter));
-            spriteBatch.Draw(image_background[Back_List[Level.Back1]], new Vector2(Level.X, 0), new Color(255, (byte)Fire_Screen_Counter, (byte)Fire_Screen_Counter));
-            spriteBatch.Draw(image_background[Back_List[Level.Back0]], new Vector2(Level.X - 1280 + 200, 0), new Color(255, (byte)Fire_Screen_Counter, (byte)Fire_Screen_Counter));
+            // scene red. Play_Nav keeps it within 0..255.
+            spriteBatch.Draw(image_background[Back_List[Level.Back2]], new Vector2(Level.X + 1280 - 200, 0), new Color(255, Fire_Screen_Counter, Fire_Screen_Counter));
+            spriteBatch.Draw(image_background[Back_List[Level.Back1]], new Vector2(Level.X, 0), new Color(255, Fire_Screen_Counter, Fire_Screen_Counter));
+            spriteBatch.Draw(image_background[Back_List[Level.Back0]], new Vector2(Level.X - 1280 + 200, 0), new Color(255, Fire_Screen_Counter, Fire_Screen_Counter));
             // During Dragon_Shock, enemies are hidden except in stages 0 and 3. Star_Draw and
             // Lightning_Draw below use the same test.
             if (Super.Type != super_type.Dragon_Shock || (Super.Stage == 0 || Super.Stage == 3))
@@ -107,7 +107,7 @@ namespace Ranger
                 effect_colour.CurrentTechnique.Passes[0].Begin();
                 // The lighting texture goes on sampler 1 after the pass begins. Sampler 0 carries
                 // the sprite texture, so the colour shader can combine the two.
-                GraphicsDevice.Textures[1] = (Texture)image_renderTarget2;
+                GraphicsDevice.Textures[1] = image_renderTarget2;
                 // In Dragon_Crush stages 2 to 4, the scene opens from the screen's middle line.
                 // Top goes 360 to 0 and height goes 0 to 720 as Counter runs to Counter_Max. At
                 // halfway, top is 180 and height is 360.

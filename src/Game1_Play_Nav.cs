@@ -752,7 +752,7 @@ namespace Ranger
 
 					// Multiplier is chain + rank + trolls killed, clamped to 1..99.
 					Elf.Multiplier = Elf.Chain + Elf.Rank + Survival.Trolls_Killed;
-					Elf.Multiplier = (int)MathHelper.Clamp(Elf.Multiplier, 1, 99);
+					Elf.Multiplier = MathHelper.Clamp(Elf.Multiplier, 1, 99);
 
 					// Lightning_Pause freezes the world simulation. Lightning, chain, rank, shake
 					// and music still update while it runs.

@@ -331,11 +331,11 @@ namespace Ranger
 
                 // Only the current rank and its two neighbours are drawn. Both bounds are clamped
                 // to 0..Rank_Max, so rank 0 draws entries 0 and 1 only.
-                for (int r = (int)MathHelper.Clamp(Elf.Rank - 1, 0, Rank_Max); r < MathHelper.Clamp(Elf.Rank + 2, 0, Rank_Max); r++)
+                for (int r = MathHelper.Clamp(Elf.Rank - 1, 0, Rank_Max); r < MathHelper.Clamp(Elf.Rank + 2, 0, Rank_Max); r++)
                 {
                     // Each entry loses 5 alpha per pixel of distance from the ladder centre, so
                     // entries 51 or more pixels away become invisible.
-                    Elf.Rank_Fade = 255 - System.Math.Abs(Elf.Rank_Position.Y - (Elf.Rank_Y + (r * 25))) * 5;
+                    Elf.Rank_Fade = 255 - Math.Abs(Elf.Rank_Position.Y - (Elf.Rank_Y + (r * 25))) * 5;
                     if (Elf.Rank_Fade < 0) Elf.Rank_Fade = 0;
 
                     // Scale is 0.8 at the centre and falls by 0.1 for every 25 pixels of distance,

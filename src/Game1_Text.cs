@@ -138,7 +138,7 @@ namespace Ranger
         private void Update_Score_Display(int value)
         {
             Elf.Score += value;
-            Elf.Score = (int)MathHelper.Clamp(Elf.Score, 0, 999999999);
+            Elf.Score = MathHelper.Clamp(Elf.Score, 0, 999999999);
 
             string score_str = Elf.Score.ToString();
             int score_len = score_str.Length;
@@ -153,7 +153,7 @@ namespace Ranger
         private void Update_Kills_Display()
         {
             Elf.Kills += 1;
-            Elf.Kills = (int)MathHelper.Clamp(Elf.Kills, 0, 9999);
+            Elf.Kills = MathHelper.Clamp(Elf.Kills, 0, 9999);
 
             string kills_str = Elf.Kills.ToString();
             int kills_len = kills_str.Length;

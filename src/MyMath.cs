@@ -76,12 +76,12 @@ namespace Ranger
         {
             // Each channel is 128 to 255, because the upper bound is exclusive. This keeps colours
             // light.
-            return new Color((byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256), (byte)randomize.Next(128, 256));
+            return new Color(randomize.Next(128, 256), randomize.Next(128, 256), randomize.Next(128, 256));
         }
 
         public static Color Color_All()
         {
-            return new Color((byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256), (byte)randomize.Next(0, 256));
+            return new Color(randomize.Next(0, 256), randomize.Next(0, 256), randomize.Next(0, 256));
         }
     }
 }
