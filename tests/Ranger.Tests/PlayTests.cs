@@ -92,7 +92,7 @@ namespace Ranger.Tests
             elf player = run.ToPlay(1);
             player.Score = 500;
             player.Life_Target = -1;
-            run.Until(() => run.Get<bool>("Lose"), 200);
+            run.Until(() => run.Get<bool>("Lose") && player.Intro_Time == player.Intro_Time_Target, 200);
             Assert.Contains(run.Get<List<message>>("Message"), m => m.Text == "GAME OVER");
             run.Press(Buttons.A);
             Assert.Contains(run.Get<List<message>>("Message"), m => m.Text == "HIGHSCORES NOT SAVED IN TRIAL MODE");

@@ -8,12 +8,13 @@ namespace Ranger.Tests
     // Runs of the paid game (a test's own call takes the trial off) and the save file.
     public class SaveTests
     {
-        // Loses the run with a score, answers A, and waits for the saved table.
+        // Loses the run with a score, answers A once the game-over pose stands, and waits for
+        // the saved table.
         static void LoseWith(Run run, elf player, int score)
         {
             player.Score = score;
             player.Life_Target = -1;
-            run.Until(() => run.Get<bool>("Lose"), 200);
+            run.Until(() => run.Get<bool>("Lose") && player.Intro_Time == player.Intro_Time_Target, 200);
             run.Press(Buttons.A);
             run.Until(() => run.State == state.Highscores && run.Idle && run.Get<int>("SaveGameRequested") == 0, 200);
         }
