@@ -748,9 +748,9 @@ namespace Ranger
 				// flag is set. Several kills in one volley make one "hit_kill" sound.
 				if (a > -1)
 				{
-					if (!Death_Sound[10])
+					if (!Death_Sound[(int)death_sound.hit])
 					{
-						Death_Sound[10] = true;
+						Death_Sound[(int)death_sound.hit] = true;
 						MySoundBank.PlayCue("hit_kill");
 					}
 				}
@@ -766,11 +766,11 @@ namespace Ranger
 				
 				Enemy[e].Is_Nudged = true;
 				
-				// The flag at index 11 keeps the plain "hit" cue to one play, in the same way
-				// index 10 does for "hit_kill".
-				if (!Death_Sound[11])
+				// The impale flag keeps the plain "hit" cue to one play, in the same way the
+				// hit flag does for "hit_kill".
+				if (!Death_Sound[(int)death_sound.impale])
 				{
-					Death_Sound[11] = true;
+					Death_Sound[(int)death_sound.impale] = true;
 					MySoundBank.PlayCue("hit");
 				}
 			}

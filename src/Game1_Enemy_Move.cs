@@ -46,28 +46,28 @@ namespace Ranger {
                             // types. Once a slot is set, no other enemy of that group plays its
                             // death cue here until the slot is cleared again.
                             if (Enemy[i].Type == enemy_type.Creeper || Enemy[i].Type == enemy_type.Fly || Enemy[i].Type == enemy_type.Spider) {
-                                if (!Death_Sound[0]) {
-                                    Death_Sound[0] = true;
+                                if (!Death_Sound[(int)death_sound.bug]) {
+                                    Death_Sound[(int)death_sound.bug] = true;
                                     MySoundBank.PlayCue("death_bug");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Eye) {
-                                if (!Death_Sound[1]) {
-                                    Death_Sound[1] = true;
+                                if (!Death_Sound[(int)death_sound.eye]) {
+                                    Death_Sound[(int)death_sound.eye] = true;
                                     MySoundBank.PlayCue("death_eye");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Giant || Enemy[i].Type == enemy_type.Gremlin) {
-                                if (!Death_Sound[2]) {
-                                    Death_Sound[2] = true;
+                                if (!Death_Sound[(int)death_sound.giant]) {
+                                    Death_Sound[(int)death_sound.giant] = true;
                                     MySoundBank.PlayCue("death_giant");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Goyle) {
-                                if (!Death_Sound[3]) {
-                                    Death_Sound[3] = true;
+                                if (!Death_Sound[(int)death_sound.goyle]) {
+                                    Death_Sound[(int)death_sound.goyle] = true;
                                     MySoundBank.PlayCue("death_goyle");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Jumper || Enemy[i].Type == enemy_type.Regular || Enemy[i].Type == enemy_type.Runner) {
-                                if (!Death_Sound[4]) {
-                                    Death_Sound[4] = true;
+                                if (!Death_Sound[(int)death_sound.goblin]) {
+                                    Death_Sound[(int)death_sound.goblin] = true;
                                     // Values 0 and 1 pick the first two cues, and any other value
                                     // falls to the third.
                                     RND = MyMath.GetRandomInteger(0, 2);
@@ -76,30 +76,30 @@ namespace Ranger {
                                     else MySoundBank.PlayCue("death_goblin2");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Knight_A || Enemy[i].Type == enemy_type.Knight_B || Enemy[i].Type == enemy_type.Knight_C) {
-                                if (!Death_Sound[5]) {
-                                    Death_Sound[5] = true;
+                                if (!Death_Sound[(int)death_sound.knight]) {
+                                    Death_Sound[(int)death_sound.knight] = true;
                                     if (MyMath.GetRandomInteger(0, 1) == 0) MySoundBank.PlayCue("death_knight0");
                                     else MySoundBank.PlayCue("death_knight1");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Mush || Enemy[i].Type == enemy_type.Plant || Enemy[i].Type == enemy_type.Sneaker) {
-                                if (!Death_Sound[6]) {
-                                    Death_Sound[6] = true;
+                                if (!Death_Sound[(int)death_sound.small]) {
+                                    Death_Sound[(int)death_sound.small] = true;
                                     if (MyMath.GetRandomInteger(0, 1) == 0) MySoundBank.PlayCue("death_small0");
                                     else MySoundBank.PlayCue("death_small1");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Skeleton) {
-                                if (!Death_Sound[7]) {
-                                    Death_Sound[7] = true;
+                                if (!Death_Sound[(int)death_sound.skeleton]) {
+                                    Death_Sound[(int)death_sound.skeleton] = true;
                                     MySoundBank.PlayCue("death_skeleton");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Tree) {
-                                if (!Death_Sound[8]) {
-                                    Death_Sound[8] = true;
+                                if (!Death_Sound[(int)death_sound.tree]) {
+                                    Death_Sound[(int)death_sound.tree] = true;
                                     MySoundBank.PlayCue("death_tree");
                                 }
                             } else if (Enemy[i].Type == enemy_type.Troll) {
-                                if (!Death_Sound[9]) {
-                                    Death_Sound[9] = true;
+                                if (!Death_Sound[(int)death_sound.troll]) {
+                                    Death_Sound[(int)death_sound.troll] = true;
                                     MySoundBank.PlayCue("death_troll");
                                 }
                             }
@@ -549,11 +549,11 @@ namespace Ranger {
                             // Resetting Saw_Counter here starts the no-hit window that the
                             // countdown at the top of the loop runs down by one per frame.
                             Enemy[i].Saw_Counter = Enemy[i].Saw_Counter_Max;
-                            Vector2 e = MyMath.PointTo(Saw[j].Position, Enemy[i].Position);
+                            Vector2 direction = MyMath.PointTo(Saw[j].Position, Enemy[i].Position);
                             // Ten sparks start 50 pixels from the saw centre, on the side facing
                             // the enemy. Each flies within ±45 degrees of that direction at a
                             // speed from 0 to 10.
-                            for (int k = 0; k < 10; k++) Blood.Add(new star(image_blood_spray, particle.Sparkle, Saw[j].Position + e * 50, MyMath.GetVector(MyMath.GetAngle(e) + MathHelper.ToRadians(MyMath.GetRandomInteger(-45, 45))) * MyMath.Lerp(0, 10), Enemy[i].Blood_Colour, 1));
+                            for (int k = 0; k < 10; k++) Blood.Add(new star(image_blood_spray, particle.Sparkle, Saw[j].Position + direction * 50, MyMath.GetVector(MyMath.GetAngle(direction) + MathHelper.ToRadians(MyMath.GetRandomInteger(-45, 45))) * MyMath.Lerp(0, 10), Enemy[i].Blood_Colour, 1));
                             MySoundBank.PlayCue("saw_cut");
                         }
                     }

@@ -38,11 +38,11 @@ namespace Ranger
 							// Hardcore wave rollover shuffles the 18 enemy types into a fresh
 							// random order. Each type appears exactly once in Survival.Enemies.
 							List<int> temp = new List<int>();
-							for (int i = 0; i < 18; i += 1)
+							for (int i = 0; i < Survival.Enemies.Length; i += 1)
 							{
 								temp.Add(i);
 							}
-							for (int i = 0; i < 18; i += 1)
+							for (int i = 0; i < Survival.Enemies.Length; i += 1)
 							{
 								// The pick comes from the shrinking pool, so no type is repeated
 								// in the order.
@@ -402,7 +402,7 @@ namespace Ranger
         }
         
         /************************************************************************/
-        /* Powerups                                                             */
+        /* Effects                                                              */
         /************************************************************************/
 
 		private void Trail_Move()

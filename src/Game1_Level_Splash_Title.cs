@@ -22,8 +22,8 @@ namespace Ranger
             Pause = false; Guide_Paused = false;
 
             List<int> Temp_Back_List = new List<int>();
-            for (int i = 0; i < 10; i++) Temp_Back_List.Add(i);
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < Back_List.Length; i++) Temp_Back_List.Add(i);
+            for (int i = 0; i < Back_List.Length; i++)
             {
                 if (Tutorial.Active) Back_List[i] = i;
                 else
@@ -515,7 +515,7 @@ namespace Ranger
                 // While Title_Bright counts down, one sparkle is added per update. Its strength
                 // shrinks as the counter falls toward zero.
                 Star.Add(new star(image_glow, particle.Sparkle, new Vector2(MyMath.GetRandomInteger(0, 1280), MyMath.GetRandomInteger(0, 720)),
-                    new Vector2(0, 1), Color.White, MathHelper.Lerp(0, MyMath.Lerp(.5f, 1), Title_Bright / 120)));
+                    new Vector2(0, 1), Color.White, MathHelper.Lerp(0, MyMath.Lerp(.5f, 1), Title_Bright / Title_Bright_Max)));
                 // Life starts full at 120 updates.
                 Star[Star.Count - 1].Life_Max = 120;
                 Star[Star.Count - 1].Life = Star[Star.Count - 1].Life_Max;
@@ -528,7 +528,7 @@ namespace Ranger
         private void Draw_Main_Menu()
         {
             // Menu items are stacked down from this point, one item-background height apart.
-            Vector2 Glow_Pos = new Vector2(862, 260);
+            Vector2 Menu_Position = new Vector2(862, 260);
             int Menu_Gap = image_menu_back.Height;
 
             int Menu_Items;
@@ -540,13 +540,13 @@ namespace Ranger
             //Drawing the arrow first to keep the arrow in the back
             if (Menu.Item[Menu.Selection].Fade == Menu.Fade_Max)
                 spriteBatch.Draw(image_menu_arrow, new Vector2(MathHelper.Lerp
-                    (-image_menu_arrow.Width / 2, Glow_Pos.X, Menu.Item[Menu.Selection].Fade / Menu.Fade_Max),
-                    Glow_Pos.Y + (Menu.Selection * Menu_Gap)), null, Color.White, MathHelper.ToRadians(Menu.Item[Menu.Selection].Rotation),
+                    (-image_menu_arrow.Width / 2, Menu_Position.X, Menu.Item[Menu.Selection].Fade / Menu.Fade_Max),
+                    Menu_Position.Y + (Menu.Selection * Menu_Gap)), null, Color.White, MathHelper.ToRadians(Menu.Item[Menu.Selection].Rotation),
                     new Vector2(image_menu_arrow.Width / 2, image_menu_arrow.Height / 2), 1, SpriteEffects.None, 0);
             else
                 spriteBatch.Draw(image_menu_arrow, new Vector2(MathHelper.Lerp
-                    (-image_menu_arrow.Width / 2, Glow_Pos.X, Menu.Item[Menu.Selection].Fade / Menu.Fade_Max),
-                    Glow_Pos.Y + (Menu.Selection * Menu_Gap)), null, Color.White, 0,
+                    (-image_menu_arrow.Width / 2, Menu_Position.X, Menu.Item[Menu.Selection].Fade / Menu.Fade_Max),
+                    Menu_Position.Y + (Menu.Selection * Menu_Gap)), null, Color.White, 0,
                     new Vector2(image_menu_arrow.Width / 2, image_menu_arrow.Height / 2), 1, SpriteEffects.None, 0);
 
             for (int i = 0; i < Menu_Items; i++)
@@ -562,46 +562,46 @@ namespace Ranger
                 // drawn flat and still.
                 if (Menu.Item[i].Fade == Menu.Fade_Max)
                 {
-                    spriteBatch.Draw(image_menu_back, Glow_Pos + new Vector2(0, i * Menu_Gap) + Menu.Item[i].Shake, null, Color.White, MathHelper.ToRadians(Menu.Item[i].Rotation),
+                    spriteBatch.Draw(image_menu_back, Menu_Position + new Vector2(0, i * Menu_Gap) + Menu.Item[i].Shake, null, Color.White, MathHelper.ToRadians(Menu.Item[i].Rotation),
                         new Vector2(image_menu_back.Width / 2, image_menu_back.Height / 2), 1, SpriteEffects.None, 0);
                     // The music item's label is built from the current setting. Its vertical
                     // origin still comes from the stored name, so both labels sit at the same
                     // height.
                     if (Menu.Names[i] == "MUSIC")
                     {
-                        if (Music_Is_On) spriteBatch.DrawString(Font_Large, "MUSIC (on)", Glow_Pos + new Vector2(0, i * Menu_Gap + 2) + Menu.Item[i].Shake,
+                        if (Music_Is_On) spriteBatch.DrawString(Font_Large, "MUSIC (on)", Menu_Position + new Vector2(0, i * Menu_Gap + 2) + Menu.Item[i].Shake,
                             Color.Lerp(new Color(205, 171, 126), Color.White, Menu.Item[i].Fade / Menu.Fade_Max), MathHelper.ToRadians(Menu.Item[i].Rotation),
                             new Vector2(Font_Large.MeasureString("MUSIC (on)").X / 2, Font_Large.MeasureString(Menu.Names[i]).Y / 2), 1, SpriteEffects.None, 0);
-                        else spriteBatch.DrawString(Font_Large, "MUSIC (off)", Glow_Pos + new Vector2(0, i * Menu_Gap + 2) + Menu.Item[i].Shake,
+                        else spriteBatch.DrawString(Font_Large, "MUSIC (off)", Menu_Position + new Vector2(0, i * Menu_Gap + 2) + Menu.Item[i].Shake,
                             Color.Lerp(new Color(205, 171, 126), Color.White, Menu.Item[i].Fade / Menu.Fade_Max), MathHelper.ToRadians(Menu.Item[i].Rotation),
                             new Vector2(Font_Large.MeasureString("MUSIC (off)").X / 2, Font_Large.MeasureString(Menu.Names[i]).Y / 2), 1, SpriteEffects.None, 0);
                     }
-                    else spriteBatch.DrawString(Font_Large, Menu.Names[i], Glow_Pos + new Vector2(0, i * Menu_Gap + 2) + Menu.Item[i].Shake,
+                    else spriteBatch.DrawString(Font_Large, Menu.Names[i], Menu_Position + new Vector2(0, i * Menu_Gap + 2) + Menu.Item[i].Shake,
                             Color.Lerp(new Color(205, 171, 126), Color.White, Menu.Item[i].Fade / Menu.Fade_Max), MathHelper.ToRadians(Menu.Item[i].Rotation),
                             new Vector2(Font_Large.MeasureString(Menu.Names[i]).X / 2, Font_Large.MeasureString(Menu.Names[i]).Y / 2), 1, SpriteEffects.None, 0);
                     // The lock marks items 0, 2 and 3, matching the modes that navigation blocks
                     // in trial mode. Origin x 130 places the lock away from the item's centre.
                     if (Guide.IsTrialMode && (i == 0 || i == 2 || i == 3))
-                        spriteBatch.Draw(image_lock, Glow_Pos + new Vector2(0, i * Menu_Gap) + Menu.Item[i].Shake, null, Color.White, MathHelper.ToRadians(Menu.Item[i].Rotation),
+                        spriteBatch.Draw(image_lock, Menu_Position + new Vector2(0, i * Menu_Gap) + Menu.Item[i].Shake, null, Color.White, MathHelper.ToRadians(Menu.Item[i].Rotation),
                             new Vector2(130, image_lock.Height / 2), 1, SpriteEffects.None, 0);
                 }
                 else
                 {
-                    spriteBatch.Draw(image_menu_back, Glow_Pos + new Vector2(0, i * Menu_Gap), null, Color.White, 0,
+                    spriteBatch.Draw(image_menu_back, Menu_Position + new Vector2(0, i * Menu_Gap), null, Color.White, 0,
                         new Vector2(image_menu_back.Width / 2, image_menu_back.Height / 2), 1, SpriteEffects.None, 0);
                     if (Menu.Names[i] == "MUSIC")
                     {
-                        if (Music_Is_On) spriteBatch.DrawString(Font_Large, "MUSIC (on)", Glow_Pos + new Vector2(0, i * Menu_Gap + 2),
+                        if (Music_Is_On) spriteBatch.DrawString(Font_Large, "MUSIC (on)", Menu_Position + new Vector2(0, i * Menu_Gap + 2),
                             Color.Lerp(new Color(205, 171, 126), Color.White, Menu.Item[i].Fade / Menu.Fade_Max), 0,
                             new Vector2(Font_Large.MeasureString("MUSIC (on)").X / 2, Font_Large.MeasureString(Menu.Names[i]).Y / 2), 1, SpriteEffects.None, 0);
-                        else spriteBatch.DrawString(Font_Large, "MUSIC (off)", Glow_Pos + new Vector2(0, i * Menu_Gap + 2),
+                        else spriteBatch.DrawString(Font_Large, "MUSIC (off)", Menu_Position + new Vector2(0, i * Menu_Gap + 2),
                             Color.Lerp(new Color(205, 171, 126), Color.White, Menu.Item[i].Fade / Menu.Fade_Max), 0,
                             new Vector2(Font_Large.MeasureString("MUSIC (off)").X / 2, Font_Large.MeasureString(Menu.Names[i]).Y / 2), 1, SpriteEffects.None, 0);
                     }
-                    else spriteBatch.DrawString(Font_Large, Menu.Names[i], Glow_Pos + new Vector2(0, i * Menu_Gap + 2),
+                    else spriteBatch.DrawString(Font_Large, Menu.Names[i], Menu_Position + new Vector2(0, i * Menu_Gap + 2),
                             Color.Lerp(new Color(205, 171, 126), Color.White, Menu.Item[i].Fade / Menu.Fade_Max), 0,
                             new Vector2(Font_Large.MeasureString(Menu.Names[i]).X / 2, Font_Large.MeasureString(Menu.Names[i]).Y / 2), 1, SpriteEffects.None, 0);
-                    if (Guide.IsTrialMode && (i == 0 || i == 2 || i == 3)) spriteBatch.Draw(image_lock, Glow_Pos + new Vector2(0, i * Menu_Gap), null,
+                    if (Guide.IsTrialMode && (i == 0 || i == 2 || i == 3)) spriteBatch.Draw(image_lock, Menu_Position + new Vector2(0, i * Menu_Gap), null,
                         Color.White, 0, new Vector2(130, image_lock.Height / 2), 1, SpriteEffects.None, 0);
                 }
             }

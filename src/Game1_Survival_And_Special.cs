@@ -12,11 +12,11 @@ namespace Ranger
 
             var temp = new List<int>();
 
-            for (int i = 0; i < 18; i++)
+            for (int i = 0; i < Survival.Enemies.Length; i++)
                 temp.Add(i);
             // Draws without replacement from the remaining indices, so Enemies[0..17] ends up
             // holding each of 0 to 17 exactly once, in shuffled order.
-            for (int i = 0; i < 18; i++)
+            for (int i = 0; i < Survival.Enemies.Length; i++)
             {
                 RND = MyMath.GetRandomInteger(0, temp.Count - 1);
                 Survival.Enemies[i] = temp[RND];
