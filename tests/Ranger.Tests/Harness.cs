@@ -29,6 +29,9 @@ namespace Ranger.Tests
             Gamer.SignedInGamers.Gamers.Clear();
             Guide.IsTrialMode = trial;
             Game = new Game1();
+            // One update a frame, so that a count of frames is a count of the game's updates
+            // however slowly this machine draws.
+            Game.IsFixedTimeStep = false;
             Pad = new VirtualGamePad(Game);
             Game.Components.Add(Pad);
         }
@@ -39,18 +42,24 @@ namespace Ranger.Tests
 
         public string Save => Path.Combine(Environment.GetEnvironmentVariable("XDG_DATA_HOME"), "Ranger", "Ranger_Save", "Ranger_Save.sav");
 
-        // Skips the splash, presses Start, is signed in, presses Start again if the title asks, and waits for the
-        // save file to be loaded or written and the menu to be shown.
+        // Skips the splash, signs in, and waits for the save file to be loaded or written and the
+        // menu to be shown.
         public void ToMenu()
         {
             Until(() => State == state.Splash && Idle, 300);
             Press(Buttons.A);
             Until(() => State == state.Title && Idle, 100);
+            SignIn();
+            Until(() => Get<bool>("DataLoaded") && Get<int>("SaveGameRequested") == 0 && Get<float>("Title_Bright") == 0, 300);
+        }
+
+        // Presses Start, is signed in, and presses Start again if the title asks.
+        public void SignIn()
+        {
             Press(Buttons.Start);
             Until(() => Gamer.SignedInGamers[Microsoft.Xna.Framework.PlayerIndex.One] != null && Idle, 100);
             if (Get<bool>("Press_Start"))
                 Press(Buttons.Start);
-            Until(() => Get<bool>("DataLoaded") && Get<int>("SaveGameRequested") == 0 && Get<float>("Title_Bright") == 0, 300);
         }
 
         // Moves the menu to the item and presses A on it.

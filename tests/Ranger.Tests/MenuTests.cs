@@ -41,14 +41,12 @@ namespace Ranger.Tests
         {
             using Run run = new Run();
             run.ToMenu();
-            // One update a frame: a message's text fades in while it slides in.
-            run.Game.IsFixedTimeStep = false;
+            // A message's text fades in while it slides in.
             message line = new message("GAME OVER", 100, Color.White);
             run.Get<System.Collections.Generic.List<message>>("Message").Add(line);
             run.Until(() => line.Stage == 0 && line.Counter <= 5, 15);
             Color[] screen = run.Screen();
             Assert.Contains(screen.Skip(90 * 1280).Take(20 * 1280), c => c.B > 190);
-            run.Game.IsFixedTimeStep = true;
             run.Press(Buttons.DPadDown);
             Assert.Equal(1, run.Get<menu>("Menu").Selection);
             run.Frames(20);

@@ -57,10 +57,9 @@ namespace Ranger.Tests
             // Another program holds the file, so the game can't open it.
             using (new FileStream(run.Save, FileMode.Open, FileAccess.Read, FileShare.None))
             {
-                run.Press(Buttons.Start);
-                run.Until(() => run.Terminal.ToString().Contains("FILE LOAD ERROR"), 100);
+                run.SignIn();
+                run.Until(() => run.Terminal.ToString().Contains("FILE LOAD ERROR") && run.Get<bool>("Press_Start") && run.Idle, 100);
             }
-            Assert.True(run.Get<bool>("Press_Start"));
             Assert.False(run.Get<bool>("DataLoaded"));
             // Once free, the file is read and found corrupt.
             int errors = run.Terminal.ToString().Split("FILE LOAD ERROR").Length;
@@ -105,6 +104,7 @@ namespace Ranger.Tests
             player.Score = 999;
             run.Until(() => { run.Get<List<enemy>>("Enemy").Clear(); return run.Get<bool>("Win"); }, 1500);
             Assert.Contains(run.Get<List<message>>("Message"), m => m.Text == "GAME OVER");
+            run.Until(() => player.Intro_Time == player.Intro_Time_Target, 100);
             float credits = run.Get<float>("Credit_Y");
             run.Frames(30);
             Assert.True(run.Get<float>("Credit_Y") < credits);
